@@ -1,0 +1,52 @@
+namespace SpaceTime.DataModel
+{
+	using System;
+	using Ch.Elca.Iiop.Idl;
+	
+	
+	[Serializable()]
+	[RepositoryIDAttribute("IDL:SpaceTime/DataModel/seq1_pud:1.0")]
+	public class seq1_pud : Ch.Elca.Iiop.Idl.BoxedValueBase, IIdlEntity
+	{
+		[IdlSequenceAttribute(0L)]
+		private SpaceTime.DataModel.UncertaintyDistributionData[] m_val;
+		
+		public override object GetValue()
+		{
+			return this.m_val;
+		}
+		
+		public static object GetBoxedType()
+		{
+			return typeof(SpaceTime.DataModel.UncertaintyDistributionData[]);
+		}
+		
+		public static object[] GetBoxedTypeAttributes()
+		{
+			return typeof(seq1_pud).GetField("m_val", (System.Reflection.BindingFlags.NonPublic | (System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))).GetCustomAttributes(true);
+		}
+		
+		public static object GetFirstNonBoxedType()
+		{
+			return typeof(SpaceTime.DataModel.UncertaintyDistributionData[]);
+		}
+		
+		public static string GetFirstNonBoxedTypeName()
+		{
+			return "SpaceTime.DataModel.UncertaintyDistributionData[]";
+		}
+		
+		public seq1_pud()
+		{
+		}
+		
+		public seq1_pud(SpaceTime.DataModel.UncertaintyDistributionData[] a)
+		{
+			if ((a == null))
+			{
+				throw new System.ArgumentException("boxed-value-constr: arg may not be null");
+			}
+			this.m_val = a;
+		}
+	}
+}

@@ -1,0 +1,51 @@
+namespace omg.org.CORBA {
+
+
+    using System;
+    using System.Runtime.InteropServices;
+    using Ch.Elca.Iiop.Idl;
+
+    [Serializable]
+    [StructLayout(LayoutKind.Auto)]
+    [IdlStruct]
+    [RepositoryID("IDL:omg.org/CORBA/ConstantDescription:1.0")]
+    public struct ConstantDescription: IIdlEntity {
+        
+        /// <summary>Field name for omg.org.CORBA.ConstantDescription</summary>
+        [WideChar(false)]
+        [StringValue]
+        public string name;
+        
+        /// <summary>Field id for omg.org.CORBA.ConstantDescription</summary>
+        [WideChar(false)]
+        [StringValue]
+        public string id;
+        
+        /// <summary>Field defined_in for omg.org.CORBA.ConstantDescription</summary>
+        [WideChar(false)]
+        [StringValue]
+        public string defined_in;
+        
+        /// <summary>Field version for omg.org.CORBA.ConstantDescription</summary>
+        [WideChar(false)]
+        [StringValue]
+        public string version;
+        
+        /// <summary>Field type for omg.org.CORBA.ConstantDescription</summary>
+        public omg.org.CORBA.TypeCode type;
+        
+        /// <summary>Field value for omg.org.CORBA.ConstantDescription</summary>
+        [ObjectIdlType(IdlTypeObject.Any)]
+        public object value;
+    
+        public ConstantDescription(System.String name,System.String id,System.String defined_in,System.String version,omg.org.CORBA.TypeCode type,object value) {
+            this.name = name;
+            this.id = id;
+            this.defined_in = defined_in;
+            this.version = version;
+            this.type = type;
+            this.value = value;
+        }
+    }
+    
+}

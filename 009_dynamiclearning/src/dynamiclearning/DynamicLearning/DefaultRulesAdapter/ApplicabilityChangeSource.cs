@@ -1,0 +1,8 @@
+namespace DynamicLearning.DefaultRulesAdapter
+{
+    public interface ApplicabilityChangeSource
+    {
+        void AddApplicabilityChangeListener(ApplicabilityChangeListener acl);
+        void RemoveApplicabilityChangeListener(ApplicabilityChangeListener acl);
+    }
+}

@@ -1,0 +1,7 @@
+namespace DynamicLearning.DefaultRulesAdapter
+{
+    public interface DefaultRuleLearning
+    {
+        Effect getLearnedEffect(Rule rule, string propName);
+    }
+}

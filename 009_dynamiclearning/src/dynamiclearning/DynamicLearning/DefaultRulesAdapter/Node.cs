@@ -1,0 +1,7 @@
+namespace DynamicLearning.DefaultRulesAdapter
+{
+    public interface Node
+    {
+        string Name { get; }
+    }
+}

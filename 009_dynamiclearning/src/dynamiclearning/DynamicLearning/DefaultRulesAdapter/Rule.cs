@@ -1,0 +1,7 @@
+namespace DynamicLearning.DefaultRulesAdapter
+{
+    public interface Rule
+    {
+        string Name { get; }
+    }
+}

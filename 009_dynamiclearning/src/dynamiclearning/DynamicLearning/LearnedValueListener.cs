@@ -1,0 +1,7 @@
+namespace DynamicLearning
+{
+	public interface LearnedValueListener
+	{
+        void learnedPropertyValue(Node n, string propName);
+    }
+}

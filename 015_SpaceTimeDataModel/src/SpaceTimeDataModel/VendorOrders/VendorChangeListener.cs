@@ -1,0 +1,7 @@
+namespace SpaceTime.DataModel.VendorOrders
+{
+	public interface VendorChangeListener
+	{
+		void NotifyChange();
+	}
+}

@@ -1,0 +1,5 @@
+namespace SpaceTimeMain
+{
+    public enum ChangeType { add, delete, modify };
+
+}

@@ -1,0 +1,7 @@
+using System.Collections;
+
+internal class SharedTables
+{
+    internal static Hashtable FirstTable;
+    internal static Hashtable SecondTable;
+}

@@ -1,0 +1,9 @@
+namespace SpaceTimeMain
+{
+	class UtilityCalculator
+	{
+        public UtilityCalculator()
+        {
+        }
+	}
+}

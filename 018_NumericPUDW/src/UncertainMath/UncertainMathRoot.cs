@@ -1,0 +1,5 @@
+namespace UncertainMath {
+    public class UncertainMathRoot {
+    }
+
+}
