@@ -289,13 +289,6 @@ namespace ElicitationEngine
 
             for (int i = 1; i < keyList.Count; i++)
             {
-                if (i == keyList.Count - 1)
-                {
-                    Tuple newKey = new Tuple(leftX, rightX);
-                    newPieceOrder.Add(newKey);
-                    newPieceList.Add(newKey, lineParams);
-                    break;
-                }
                 Tuple tmp2 = (Tuple)keyList[i];                                    // Holds the next range of X
                 double newLeftX = tmp2.first;
                 double newRightX = tmp2.second;
@@ -316,6 +309,9 @@ namespace ElicitationEngine
                     rightX = newRightX;
                 }
             }
+            Tuple lastKey = new Tuple(leftX, rightX);
+            newPieceOrder.Add(lastKey);
+            newPieceList.Add(lastKey, lineParams);
             
             pieceList = newPieceList;
             

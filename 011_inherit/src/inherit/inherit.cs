@@ -92,7 +92,7 @@ namespace Inherit1C
 									XmlNodeList parentChildren = parent.ChildNodes;
 									foreach (XmlNode parentChild in parentChildren)
 										if (parentChild.Name == "p") {
-											if (props[parentChild.Attributes["type"].Value] == null) {
+											if (props[parentChild.Attributes["type"].Value] == null && child.SelectSingleNode("p[@type='" + parentChild.Attributes["type"].Value + "']") == null) {
 												if( tempBool )
 													Console.Write("        --> PARENT property: " + parentChild.Name + ", type: " + parentChild.Attributes["type"].Value + "\n");
 												XmlNode n = child.InsertBefore(parentChild.CloneNode(true),

@@ -115,7 +115,7 @@ namespace mergeWorldstateAndAssignment
 								}
 							}
 						}
-						string assignedValue = s.InnerXml.Replace(source,"");
+						string assignedValue = source != "" ? s.InnerXml.Replace(source,"") : s.InnerXml;
 						assignmentList.Add(curNodeID, assignedValue);
 						break;
 					}

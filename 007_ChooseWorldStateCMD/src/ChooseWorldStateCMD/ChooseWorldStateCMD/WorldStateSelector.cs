@@ -12,21 +12,21 @@ namespace ChooseWorldStateCMD
         {
             if (args.Length == 0)
             {
-                if (!Directory.Exists(@".\Schedules") || !Directory.Exists(@".\db"))
+                if (!Directory.Exists("Schedules") || !Directory.Exists("db"))
                 {
                     Console.WriteLine("Schedules directory and/or db directory not found!");
                     return;
                 }
 
                 Console.WriteLine("Available worldstate files are:\n");
-                string[] fileList = Directory.GetFiles(@".\Schedules", "*.stp");
+                string[] fileList = Directory.GetFiles("Schedules", "*.stp");
 
                 fileList = removeBackup(fileList);
 
                 for (int i = 0; i < fileList.Length; i++)
                 {
                     string f = fileList[i];
-                    Console.WriteLine("[" + i + "] " + f.Substring(f.LastIndexOf("\\") + 1));
+                    Console.WriteLine("[" + i + "] " + Path.GetFileName(f));
                 }
 
                 Console.WriteLine();
@@ -52,7 +52,7 @@ namespace ChooseWorldStateCMD
                     File.Delete(@"./db/worldstate.stp");
                     File.Copy(inFile, @"./db/worldstate.stp");
 
-                    Console.WriteLine("Worldstate set to " + inFile.Substring(inFile.LastIndexOf("\\") + 1));
+                    Console.WriteLine("Worldstate set to " + Path.GetFileName(inFile));
                 }
                 else if (input == "r")
                 {

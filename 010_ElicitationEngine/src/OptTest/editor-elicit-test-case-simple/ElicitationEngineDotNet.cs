@@ -358,17 +358,17 @@ namespace ElicitationEngine
 								double prob = Double.Parse(piece.Attributes["prob"].Value);
 								XmlNodeList values = piece.FirstChild.ChildNodes;
 								PLFunction thisFunc = new PLFunction();
-								double v1 = -1, v2 = -1;
+								double v1 = double.NaN, v2 = double.NaN;
 								foreach (XmlNode val in values) 
 								{
 									if (val.Name == "v1") 
 										v1 = getAverageFromPUD(val.InnerText, val.InnerXml);
 									if (val.Name == "v2") 
 										v2 = getAverageFromPUD(val.InnerText, val.InnerXml);
-									if (v1 != -1 && v2 != -1) 
+									if (!double.IsNaN(v1) && !double.IsNaN(v2)) 
 									{
 										thisFunc.addPoint(v1, v2);
-										v1 = -1; v2 = -1;
+										v1 = double.NaN; v2 = double.NaN;
 									}
 								}
 								ObjectTuple ot = new ObjectTuple(prob, thisFunc);
@@ -382,17 +382,17 @@ namespace ElicitationEngine
 						}
 						else {
 							PLFunction thisFunc = new PLFunction();
-							double v1 = -1, v2 = -1;
+							double v1 = double.NaN, v2 = double.NaN;
 							foreach (XmlNode val in pieceorPLFs) 
 							{
 								if (val.Name == "v1") 
 									v1 = getAverageFromPUD(val.InnerText, val.InnerXml);
 								if (val.Name == "v2") 
 									v2 = getAverageFromPUD(val.InnerText, val.InnerXml);
-								if (v1 != -1 && v2 != -1) 
+								if (!double.IsNaN(v1) && !double.IsNaN(v2)) 
 								{
 									thisFunc.addPoint(v1, v2);
-									v1 = -1; v2 = -1;
+									v1 = double.NaN; v2 = double.NaN;
 								}
 							}
 							ObjectTuple ot = new ObjectTuple((double) 1, thisFunc);
@@ -460,17 +460,17 @@ namespace ElicitationEngine
 								double prob = Double.Parse(piece.Attributes["prob"].Value);
 								XmlNodeList values = piece.FirstChild.ChildNodes;
 								PLFunction thisFunc = new PLFunction();
-								double v1 = -1, v2 = -1;
+								double v1 = double.NaN, v2 = double.NaN;
 								foreach (XmlNode val in values) 
 								{
 									if (val.Name == "v1") 
 										v1 = getAverageFromPUD(val.InnerText, val.InnerXml);
 									if (val.Name == "v2") 
 										v2 = getAverageFromPUD(val.InnerText, val.InnerXml);
-									if (v1 != -1 && v2 != -1) 
+									if (!double.IsNaN(v1) && !double.IsNaN(v2)) 
 									{
 										thisFunc.addPoint(v1, v2);
-										v1 = -1; v2 = -1;
+										v1 = double.NaN; v2 = double.NaN;
 									}
 								}
 								ObjectTuple ot = new ObjectTuple(prob, thisFunc);
@@ -484,17 +484,17 @@ namespace ElicitationEngine
 						}
 						else {
 							PLFunction thisFunc = new PLFunction();
-							double v1 = -1, v2 = -1;
+							double v1 = double.NaN, v2 = double.NaN;
 							foreach (XmlNode val in pieceorPLFs) 
 							{
 								if (val.Name == "v1") 
 									v1 = getAverageFromPUD(val.InnerText, val.InnerXml);
 								if (val.Name == "v2") 
 									v2 = getAverageFromPUD(val.InnerText, val.InnerXml);
-								if (v1 != -1 && v2 != -1) 
+								if (!double.IsNaN(v1) && !double.IsNaN(v2)) 
 								{
 									thisFunc.addPoint(v1, v2);
-									v1 = -1; v2 = -1;
+									v1 = double.NaN; v2 = double.NaN;
 								}
 							}
 							ObjectTuple ot = new ObjectTuple((double) 1, thisFunc);
@@ -616,17 +616,17 @@ namespace ElicitationEngine
 									double prob = Double.Parse(piece.Attributes["prob"].Value);
 									XmlNodeList values = piece.FirstChild.ChildNodes;
 									PLFunction thisFunc = new PLFunction();
-									double v1 = -1, v2 = -1;
+									double v1 = double.NaN, v2 = double.NaN;
 									foreach (XmlNode val in values) 
 									{
 										if (val.Name == "v1") 
 											v1 = getAverageFromPUD(val.InnerText, val.InnerXml);
 										if (val.Name == "v2") 
 											v2 = getAverageFromPUD(val.InnerText, val.InnerXml);
-										if (v1 != -1 && v2 != -1) 
+										if (!double.IsNaN(v1) && !double.IsNaN(v2)) 
 										{
 											thisFunc.addPoint(v1, v2);
-											v1 = -1; v2 = -1;
+											v1 = double.NaN; v2 = double.NaN;
 										}
 									}
 									ObjectTuple ot = new ObjectTuple(prob, thisFunc);
@@ -652,17 +652,17 @@ namespace ElicitationEngine
 						}
 						else {
 							PLFunction thisFunc = new PLFunction();
-							double v1 = -1, v2 = -1;
+							double v1 = double.NaN, v2 = double.NaN;
 							foreach (XmlNode val in pieceorPLFs[0]) 
 							{
 								if (val.Name == "v1") 
 									v1 = getAverageFromPUD(val.InnerText, val.InnerXml);
 								if (val.Name == "v2") 
 									v2 = getAverageFromPUD(val.InnerText, val.InnerXml);
-								if (v1 != -1 && v2 != -1) 
+								if (!double.IsNaN(v1) && !double.IsNaN(v2)) 
 								{
 									thisFunc.addPoint(v1, v2);
-									v1 = -1; v2 = -1;
+									v1 = double.NaN; v2 = double.NaN;
 								}
 							}
 							ObjectTuple ot = new ObjectTuple((double) 1, thisFunc);
@@ -1101,7 +1101,7 @@ namespace ElicitationEngine
 						prefFunc = (PLFunction) ot0.second;
 					} 
 					else 
-						prefFunc = prefFunc.buildAverageFunction (functions);
+						prefFunc = new PLFunction().buildAverageFunction (functions);
 				} catch {
 					// multimode PLF
 					return;
@@ -1165,7 +1165,7 @@ namespace ElicitationEngine
 						prefFunc = (PLFunction) ot0.second;
 					} 
 					else 
-						prefFunc = prefFunc.buildAverageFunction (functions);
+						prefFunc = new PLFunction().buildAverageFunction (functions);
 				} catch {
 					// multimode PLF
 					continue;
@@ -1605,17 +1605,17 @@ namespace ElicitationEngine
 			}
 			else {
 				PLFunction thisFunc = new PLFunction();
-				double v1 = -1, v2 = -1;
+				double v1 = double.NaN, v2 = double.NaN;
 				foreach (XmlNode val in pieceorPLFs) 
 				{
 					if (val.Name == "v1") 
 						v1 = getAverageFromPUD(val.InnerText, val.InnerXml);
 					if (val.Name == "v2") 
 						v2 = getAverageFromPUD(val.InnerText, val.InnerXml);
-					if (v1 != -1 && v2 != -1) 
+					if (!double.IsNaN(v1) && !double.IsNaN(v2)) 
 					{
 						thisFunc.addPoint(v1, v2);
-						v1 = -1; v2 = -1;
+						v1 = double.NaN; v2 = double.NaN;
 					}
 				}
 				ObjectTuple ot = new ObjectTuple((double) 1, thisFunc);

@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Xml;
+using Xunit;
+
+namespace SpaceTime.Tests
+{
+	public class ToolsTests
+	{
+		const string Assignment = "<?xml version=\"1.0\"?><optimization><scenario obj=\"3.5\">"
+			+ "<node id=\"e1\"><edge type=\"assignTo\" to=\"r2\"><ep type=\"assignedStart\">1200003600</ep><ep type=\"assignedDuration\">3600</ep></edge></node>"
+			+ "<node id=\"e2\"><edge type=\"assignTo\" to=\"r3\"><ep type=\"assignedStart\">1200007200</ep><ep type=\"assignedDuration\">3600</ep></edge></node>"
+			+ "</scenario></optimization>";
+
+		[Fact]
+		public void ElicitorAsksAboutTheUncertainPropertyOfTheAssignedRoom()
+		{
+			string dir = Programs.NewFolder();
+			File.WriteAllText(Path.Combine(dir, "assn.stp"), Assignment);
+			Programs.Run("Elicitor.exe", Path.Combine(Programs.Here, "db/worldstate.stp") + " assn.stp out.txt True True True False True True 0.1 10 -5 True", dir, null);
+			string questions = File.ReadAllText(Path.Combine(dir, "out.txt"));
+			Assert.Contains("[Administrator][capacity][r2][e1][", questions);
+			Assert.Contains("][property]", questions);
+		}
+
+		[Fact]
+		public void UnifiedFunctionKeepsItsLastSegment()
+		{
+			ElicitationEngine.PLFunction f = new ElicitationEngine.PLFunction();
+			f.addPoint(0, 0); f.addPoint(1, 1); f.addPoint(2, 3);
+			f.unifySegments();
+			Assert.Equal(2.0, f.getVal(1.5), 6);
+			ElicitationEngine.PLFunction line = new ElicitationEngine.PLFunction();
+			line.addPoint(0, 0); line.addPoint(2, 2);
+			line.unifySegments();
+			Assert.Equal(1.0, line.getVal(1), 6);
+		}
+
+		[Fact]
+		public void InheritCopiesOnlyWhatTheChildLacks()
+		{
+			string dir = Programs.NewFolder();
+			File.Copy(Path.Combine(Programs.Here, "db/worldstate.stp"), Path.Combine(dir, "ws.xml"));
+			Programs.Run("inherit.exe", "ws.xml", dir, null);
+			XmlDocument doc = new XmlDocument();
+			doc.XmlResolver = null;
+			doc.Load(Path.Combine(dir, "ws_out.xml"));
+			Assert.Equal("86400", doc.SelectSingleNode("//node[@id='r3']/p[@type='duration' and @inherited='true']").InnerText);
+			Assert.Equal(1, doc.SelectNodes("//node[@id='r3']/p[@type='projector']").Count);
+		}
+
+		[Fact]
+		public void MergePutsTheOptimizerAssignmentIntoTheWorldState()
+		{
+			string dir = Programs.NewFolder();
+			File.WriteAllText(Path.Combine(dir, "assn.stp"), Assignment);
+			Programs.Run("mergeWorldstateAndAssignment.exe", "assn.stp " + Path.Combine(Programs.Here, "db/worldstate.stp") + " out.stp", dir, null);
+			XmlDocument doc = new XmlDocument();
+			doc.XmlResolver = null;
+			doc.Load(Path.Combine(dir, "out.stp"));
+			Assert.Equal("r3", doc.SelectSingleNode("//node[@id='e2']/edge[@type='assignTo']/@to").Value);
+			Assert.Equal(1, doc.SelectNodes("//node[@id='e1']/edge[@type='assignTo']").Count);
+		}
+
+		[Fact]
+		public void ChooserInstallsAScheduleAndRestoresTheBackup()
+		{
+			string root = Programs.NewFolder();
+			Directory.CreateDirectory(Path.Combine(root, "Schedules"));
+			Directory.CreateDirectory(Path.Combine(root, "db"));
+			File.WriteAllText(Path.Combine(root, "db/worldstate.stp"), "<original/>");
+			File.WriteAllText(Path.Combine(root, "Schedules/monday.stp"), "<monday/>");
+			Assert.Contains("[0] monday.stp", Programs.Run("ChooseWorldStateCMD.exe", "", root, "0"));
+			Assert.Equal("<monday/>", File.ReadAllText(Path.Combine(root, "db/worldstate.stp")));
+			Assert.Contains("Invalid file number.", Programs.Run("ChooseWorldStateCMD.exe", "", root, "5"));
+			Programs.Run("ChooseWorldStateCMD.exe", "", root, "r");
+			Assert.Equal("<original/>", File.ReadAllText(Path.Combine(root, "db/worldstate.stp")));
+		}
+
+		[Fact]
+		public void QuestionWindowSavesTheAnswerIntoItsFile()
+		{
+			string file = Path.Combine(Programs.NewFolder(), "vendorQuestions.xml");
+			File.Copy(Path.Combine(Programs.Here, "vendorQuestions.xml"), file);
+			STEGUI.ServiceTypeElicitorGUI gui = new STEGUI.ServiceTypeElicitorGUI();
+			gui.load(file);
+			System.Windows.Forms.Panel panel = (System.Windows.Forms.Panel) typeof(STEGUI.ServiceTypeElicitorGUI)
+				.GetField("pnlControls", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gui);
+			((System.Windows.Forms.ListBox) panel.Controls[1]).SelectedIndex = 2;
+			typeof(STEGUI.ServiceTypeElicitorGUI).GetMethod("btnClose_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(gui, new object[] { null, EventArgs.Empty });
+			XmlDocument doc = new XmlDocument();
+			doc.Load(file);
+			Assert.Equal("Best Audio", doc.SelectSingleNode("/qanda/q/a").InnerText);
+		}
+	}
+}
