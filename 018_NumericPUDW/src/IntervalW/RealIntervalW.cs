@@ -5,39 +5,30 @@ namespace IntervalW
 {
     public class RealIntervalW
     {
-        unsafe private Interval.RealInterval* m_ref;
-        unsafe public RealIntervalW(Interval.RealInterval* @ref)
+        private double m_lowerBound;
+        private double m_upperBound;
+        private bool m_isUnknown;
+
+        public RealIntervalW(double lb, double ub, bool isUnknown)
         {
-            m_ref = @ref;
-        }
-        unsafe public Interval.RealInterval* getRef()
-        {
-            return m_ref;
+            m_lowerBound = lb;
+            m_upperBound = ub;
+            m_isUnknown = isUnknown;
         }
 
-        unsafe public double getlowerBound()
+        public double getlowerBound()
         {
-            return Interval.Module.RealInterval_getlowerBound(m_ref);
+            return m_lowerBound;
         }
 
-        unsafe public double getupperBound()
+        public double getupperBound()
         {
-            return Interval.Module.RealInterval_getupperBound(m_ref);
+            return m_upperBound;
         }
 
-        unsafe public void fromXml(XmlDocument xd)
+        public bool isIntervalUnknown()
         {
-            Interval.Module.RealInterval_fromXml(m_ref, xd);
-        }
-
-        unsafe public XmlDocument toXml()
-        {
-            return Interval.Module.RealInterval_toXml(m_ref);
-        }
-
-        unsafe public bool isIntervalUnknown()
-        {
-            return Interval.Module.RealInterval_isIntervalUnknown(m_ref);
+            return m_isUnknown;
         }
     }
 }

@@ -1,19 +1,48 @@
 namespace Numeric_PUDW {
+    using System;
+    using System.Collections;
     using System.Reflection;
     using System.Xml;
     
-    public unsafe class IntegerPUDW {
+    // A distribution over integers, read from the PUD XML; bounds are rounded to integers.
+    public class IntegerPUDW {
         
-        private Numeric_PUD.IntegerPUD* m_ref;
+        private RealPUDW m_pud;
         
-        private IntegerPUDW(Numeric_PUD.IntegerPUD* rp) {
-            this.m_ref = rp;
+        public IntegerPUDW(string xml) {
+            RealPUDW read = new RealPUDW(xml);
+            m_pud = new RealPUDW();
+            for (int i = 0; i < read.Size(); i++)
+                m_pud.m_pieces.Add(Piece(Math.Round(read.GetLowerBound(i)), Math.Round(read.GetUpperBound(i)), read.GetProb(i)));
         }
         public XmlDocument toXml() {
-            return Numeric_PUD.Module.IntegerPUD_toXml(this.m_ref);
+            return m_pud.toXml();
         }
+        // merges pieces with the same interval, sorts them, and scales their probabilities to sum 1
         public void Normalize() {
-            Numeric_PUD.Module.IntegerPUD_Normalize(this.m_ref);
+            ArrayList merged = new ArrayList();
+            double total = 0;
+            for (int i = 0; i < m_pud.Size(); i++) {
+                total += m_pud.GetProb(i);
+                int j = 0;
+                while (j < merged.Count && (((RealPUDW._PUD)merged[j]).ri.getlowerBound() != m_pud.GetLowerBound(i)
+                    || ((RealPUDW._PUD)merged[j]).ri.getupperBound() != m_pud.GetUpperBound(i)))
+                    j++;
+                if (j == merged.Count)
+                    merged.Add(Piece(m_pud.GetLowerBound(i), m_pud.GetUpperBound(i), m_pud.GetProb(i)));
+                else
+                    ((RealPUDW._PUD)merged[j]).prob += m_pud.GetProb(i);
+            }
+            foreach (RealPUDW._PUD piece in merged)
+                piece.prob /= total;
+            m_pud = new RealPUDW(merged, false);
+        }
+
+        private static RealPUDW._PUD Piece(double lb, double ub, double prob) {
+            RealPUDW._PUD piece = new RealPUDW._PUD();
+            piece.ri = new IntervalW.RealIntervalW(lb, ub, false);
+            piece.prob = prob;
+            return piece;
         }
     }
 }

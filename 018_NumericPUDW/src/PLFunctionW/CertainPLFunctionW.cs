@@ -1,19 +1,28 @@
 namespace PLFunctionW {
+    using System.Collections;
+    using System.Globalization;
     using System.Reflection;
     using System.Xml;
     
-    public unsafe class CertainPLFunctionW {
+    // A piecewise-linear function given by its points (x, y), sorted by x.
+    public class CertainPLFunctionW {
         
-        private PLFunction.CertainPLFunction* m_ref;
+        private SortedList m_points = new SortedList();
         
-        internal CertainPLFunctionW(PLFunction.CertainPLFunction* @ref) {
-            this.m_ref = @ref;
+        public CertainPLFunctionW() {
         }
         public XmlDocument toXml() {
-            return PLFunction.Module.CertainPLF_toXml(this.m_ref);
+            XmlDocument doc = new XmlDocument();
+            XmlElement plf = doc.CreateElement("plf");
+            doc.AppendChild(plf);
+            foreach (DictionaryEntry point in m_points) {
+                plf.AppendChild(doc.CreateElement("v1")).InnerText = ((double)point.Key).ToString(CultureInfo.InvariantCulture);
+                plf.AppendChild(doc.CreateElement("v2")).InnerText = ((double)point.Value).ToString(CultureInfo.InvariantCulture);
+            }
+            return doc;
         }
         public void addPoint(double x, double y) {
-            PLFunction.Module.CertainPLF_addPoint(this.m_ref, x, y);
+            m_points[x] = y;
         }
     }
 }
