@@ -2,7 +2,7 @@ using System;
 using Ch.Elca.Iiop;
 using Ch.Elca.Iiop.Idl;
 using omg.org.CORBA;
-namespace ZendeRo.DataModel.VendorOrders {
+namespace SpaceTime.DataModel.VendorOrders {
 	[InterfaceType(IdlTypeInterface.AbstractInterface),
         RepositoryID("IDL:ZendeRo/DataModel/VendorOrders/VendorsManager:1.0"),
     ]

@@ -536,6 +536,24 @@ namespace SpaceTime.DataModel {
             }
         }
 
+        public void NotifyVendorOrdersPlaced() {
+            SpaceTimeEvent evt=new SpaceTimeEventImpl();
+            evt._eventID=EVENT_VENDOR_ORDERS_PLACED;
+            evt._value="";
+            foreach(EventListener listen in _eventListeners) {
+                listen.Notify(evt);
+            }
+        }
+
+        public void NotifyVendorOrdersConfirmed() {
+            SpaceTimeEvent evt=new SpaceTimeEventImpl();
+            evt._eventID=EVENT_VENDOR_ORDERS_CONFIRMED;
+            evt._value="";
+            foreach(EventListener listen in _eventListeners) {
+                listen.Notify(evt);
+            }
+        }
+
         public void NotifyVendorElicitorDone(string filename) {
             SpaceTimeEvent evt=new SpaceTimeEventImpl();
             evt._eventID=EVENT_VENDOR_ELICITOR_DONE;

@@ -63,7 +63,7 @@ namespace SpaceTime.DataModel
 				for (int i = 0; i < Size(); i++)
 				{
 					double xValue = GetX(i);
-					UncertaintyRangeData urd = GetY(i).GetItem(0);
+					Item urd = GetY(i).GetItem(0);
 					double yValue = Double.Parse(urd.Low);
 
 					plfArray.Add(xValue);

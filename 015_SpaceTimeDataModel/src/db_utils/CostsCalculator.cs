@@ -313,12 +313,12 @@ public class CostsCalculator : ChangeListener, IIdlEntity
 	  CostTuple result = new CostTuple();
 	  result.ave = 0;
 	  result.min = 0;
-	  if (prop.StoredDataType == (int)SpaceTimeProperty.DataType.DATATYPE_STRING)
+	  if (prop.StoredDataType == SpaceTimePropertyImpl.STOREDDATA_STRING)
 	    {
 	      return null;
 	    }
 	  else if (prop.StoredDataType
-		   == (int)SpaceTimeProperty.DataType.DATATYPE_UNCERTAIN_INT) 
+		   == SpaceTimePropertyImpl.STOREDDATA_PUD) 
 	    {
 	      UncertaintyDistributionDataImpl d = (UncertaintyDistributionDataImpl)prop.GetUncertaintyData();
 	      result.ave = (int)d.GetAverage();

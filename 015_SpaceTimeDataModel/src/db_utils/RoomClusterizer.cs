@@ -101,17 +101,17 @@ namespace SpaceTime.DataModel {
 	if(prop != null) {
 	  switch(prop.StoredDataType) 
 	    {
-	    case (int)SpaceTimeProperty.DataType.DATATYPE_INT :
+	    case SpaceTimePropertyImpl.STOREDDATA_INT :
 	      min = (double)prop.IntValue;
 	      max = (double)prop.IntValue;
 	      break;
 	      
-	    case (int)SpaceTimeProperty.DataType.DATATYPE_MONEY :
+	    case SpaceTimePropertyImpl.STOREDDATA_MONEY :
 	      min = (double)prop.MoneyValue;
 	      max = (double)prop.MoneyValue;
 	      break;
 	      
-	    case (int)SpaceTimeProperty.DataType.DATATYPE_UNCERTAIN_INT :
+	    case SpaceTimePropertyImpl.STOREDDATA_PUD :
 	      min = prop.GetUncertaintyData().GetMin();
 	      max = prop.GetUncertaintyData().GetMax();
 	      break;

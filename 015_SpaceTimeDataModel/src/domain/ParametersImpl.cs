@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using DMACE.Util;
 
 namespace SpaceTime.DataModel
 {

@@ -1,6 +1,5 @@
 using System;
 using Ch.Elca.Iiop;
-using DMACE.Data;
 using System.Runtime.Remoting;
 
 namespace SpaceTime.DataModel

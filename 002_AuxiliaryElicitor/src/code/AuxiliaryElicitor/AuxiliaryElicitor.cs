@@ -30,7 +30,7 @@ namespace SpaceTimeMain
 		public AuxElicitor(string modelFile, string stpFile){
 			this.modelFile = modelFile;
 			this.stpFile = stpFile;
-			da = SpaceTimeDataAdapterImpl.LoadStatic(stpFile, System.Environment.CurrentDirectory+@"\..");
+			da = SpaceTimeDataAdapterImpl.LoadStatic(stpFile, Path.Combine(System.Environment.CurrentDirectory, ".."));
 			if (!File.Exists(modelFile))
                 generateBlankModel();			
             else
@@ -84,6 +84,8 @@ namespace SpaceTimeMain
 				return;
 			}
 			foreach (ModelEntry otherEntry in otherModel){
+				if (modelHash[otherEntry.roomName+"_"+otherEntry.propertyName] == null)
+					continue;
 				int modelIndex = (int)modelHash[otherEntry.roomName+"_"+otherEntry.propertyName];
 				ModelEntry entry = (ModelEntry)model[modelIndex];
 				if (entry.numberObserved == 0){

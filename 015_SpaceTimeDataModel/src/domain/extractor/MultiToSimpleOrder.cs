@@ -248,7 +248,7 @@ namespace SpaceTimeMain
 
 							if (possiblyKnownStartTime)
 							{
-								sorderduration = sorder.Duration = getEventDuration (dAdapt, sevents.GetAt (whichEvents [0]).ToString ());
+								sorderstarttime = sorder.StartTime = lstartexpected;
 							}
 
 						}
@@ -296,8 +296,8 @@ namespace SpaceTimeMain
 						else if (sordervendorId.ToLower () != "unknwon" && vm.GetVendor (sordervendorId) != null)
 						{
 							int number_items, new_j;
-							SpaceTime.DataModel.VendorOrders.TupleImpl[] alltopdata;
-							alltopdata = (SpaceTime.DataModel.VendorOrders.TupleImpl[]) vm.GetVendor(sordervendorId).AllItemsAndCosts();
+							SpaceTime.DataModel.VendorOrders.Tuple[] alltopdata;
+							alltopdata = vm.GetVendor(sordervendorId).AllItemsAndCosts();
 							number_items = alltopdata.Length;
 							new_j = 0;
 							String [] servicesCandidates, vendorCandidates;
@@ -389,11 +389,11 @@ namespace SpaceTimeMain
 						}
 						else 
 						{
-							SpaceTime.DataModel.VendorOrders.TupleImpl [] alltopdata;
+							SpaceTime.DataModel.VendorOrders.Tuple [] alltopdata;
 							bool [] boolServiceByItem;
 							int ii, ij, ik;
 							int howManyAvailable;
-							alltopdata = (SpaceTime.DataModel.VendorOrders.TupleImpl[]) vm.GetVendor(sordervendorId).AllItemsAndCosts();
+							alltopdata = vm.GetVendor(sordervendorId).AllItemsAndCosts();
 							kj = alltopdata.Length;
 							boolServiceByItem = new bool[kj];
 							howManyAvailable = 0;
@@ -1279,7 +1279,7 @@ namespace SpaceTimeMain
 				om.RemoveMultiorder (mIds [i]);
 			}
 		}
-		private static String getEventRoom (SpaceTime.DataModel.SpaceTimeDataAdapterImpl dAdapt,
+		internal static String getEventRoom (SpaceTime.DataModel.SpaceTimeDataAdapterImpl dAdapt,
 			String eventName)
 		{
 			SpaceTime.DataModel.SpaceTimeEdge e;
@@ -1293,7 +1293,7 @@ namespace SpaceTimeMain
 			target = e.Target;
 			return target;
 		}
-		private static long getEventStart (SpaceTime.DataModel.SpaceTimeDataAdapterImpl dAdapt,
+		internal static long getEventStart (SpaceTime.DataModel.SpaceTimeDataAdapterImpl dAdapt,
 			String eventName)
 		{
 			SpaceTime.DataModel.SpaceTimeEdge e;
@@ -1313,7 +1313,7 @@ namespace SpaceTimeMain
 			time = l.IntValue;
 			return time;
 		}
-		private static int getEventDuration (SpaceTime.DataModel.SpaceTimeDataAdapterImpl dAdapt,
+		internal static int getEventDuration (SpaceTime.DataModel.SpaceTimeDataAdapterImpl dAdapt,
 			String eventName)
 		{
 			SpaceTime.DataModel.SpaceTimeEdge e;

@@ -1,7 +1,5 @@
 using System.Runtime.CompilerServices;
 using Ch.Elca.Iiop.Idl;
-using Ch.Elca.Iiop.Marshalling;
-using Ch.Elca.Iiop.Marshalling.Codecs;
 namespace SpaceTime.DataModel {
     [RepositoryIDAttribute("IDL:SpaceTime/DataModel/Parameters:1.0")]
     [InterfaceTypeAttribute(IdlTypeInterface.ConcreteInterface)]

@@ -1,5 +1,3 @@
-using SpaceTime.Scheduling;
-using SpaceTime.Scheduling.VendorOrders;
 
 namespace SpaceTime.DataModel.VendorOrders
 {

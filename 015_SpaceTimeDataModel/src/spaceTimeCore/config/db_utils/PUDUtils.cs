@@ -57,6 +57,13 @@ namespace SpaceTime.DataModel {
       m__data = newData;
     }
     
+    // moves the function along the time axis: every x gets the given number of seconds added
+    public void ShiftX(int seconds)
+    {
+      for (int i = 0; i < Size(); i++)
+        m__data[2 * i] += seconds;
+    }
+
     public override int Size()
     {
       if (m__data == null) {
