@@ -200,11 +200,11 @@ namespace SpaceTime.DataModel {
 
 	    if(_params.defaultRules.Equals("true")) {
 		// Initialize rule manager.
-		LoadRoomDefaultRules(_workingPath+"\\db\\room.rul");
-		LoadEventDefaultRules(_workingPath+"\\db\\event.rul");
+		LoadRoomDefaultRules(_workingPath+"/db/room.rul");
+		LoadEventDefaultRules(_workingPath+"/db/event.rul");
 		if(_eventDefaultRules!=null) {
 		    packagePath=GetXmlNodeValue(_eventDefaultRules.Attributes.GetNamedItem("functionFile"));
-		    if(packagePath!=null) packagePath=_workingPath+"\\lib\\"+packagePath;
+		    if(packagePath!=null) packagePath=_workingPath+"/lib/"+packagePath;
 		    packageName=GetXmlNodeValue(_eventDefaultRules.Attributes.GetNamedItem("namespace"));
 		    className=GetXmlNodeValue(_eventDefaultRules.Attributes.GetNamedItem("class"));
 		}
@@ -1168,12 +1168,12 @@ namespace SpaceTime.DataModel {
 
 	// Loads a backup
         public static SpaceTimeDataAdapterImpl LoadBackup(string workingPath) {
-	    string saveFile = workingPath+"\\save\\worldstate.stp";
+	    string saveFile = workingPath+"/save/worldstate.stp";
 	    if(File.Exists(saveFile)) {
 		return Load(saveFile, true, workingPath, false);
 	    } else {
 		System.Console.WriteLine("WARNING! Backup files not found, using /db/worldstate.stp (normal startup)");
-		return Load(workingPath+"\\db\\worldstate.stp", false, workingPath, false);
+		return Load(workingPath+"/db/worldstate.stp", false, workingPath, false);
 	    }
         }
 
@@ -1622,7 +1622,7 @@ namespace SpaceTime.DataModel {
 	    _backupRequired = false;
 
 	    SpaceTime.DataModel.VendorOrders.VendorOrdersLoader.Backup(GetVendorsManager(), GetOrdersManager(), _workingPath);
-	    SaveToFile(_workingPath+"\\save\\worldstate.stp",false,false);
+	    SaveToFile(_workingPath+"/save/worldstate.stp",false,false);
 	    SaveBumpingPenaltyFunction(_workingPath + BUMP_FUNCTION_FILE_BACKUP);
         }
 

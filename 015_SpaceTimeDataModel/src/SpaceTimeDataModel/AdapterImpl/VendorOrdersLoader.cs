@@ -235,15 +235,15 @@ namespace SpaceTime.DataModel.VendorOrders {
 		/// <param name="om">The OrdersManager object that will be serialized.</param>
 		/// <param name="workingDir">The path to the user working directory.</param>
 		public static void Backup(VendorsManager vm, OrdersManager om, string workingDir) {
-			SaveCostFunction(vm).Save(workingDir+"\\save\\costFunction.ord");
-			SaveVendorsList(vm).Save(workingDir+"\\save\\vendors.ord");
-			SaveLowestCosts(vm).Save(workingDir+"\\save\\lowestCosts.ord");
-			SaveResourceFn(vm).Save(workingDir+"\\save\\resourceFn.ord");
-			SavePreorder(om).Save(workingDir+"\\save\\preOrder.ord");
-			SaveOrder(om, true).Save(workingDir+"\\save\\simpleOrders.ord");
-			SaveOrder(om, false).Save(workingDir+"\\save\\bestOrders.ord");
-			SaveOrderChanges(om).Save(workingDir+"\\save\\orderChanges.ord");
-			SaveMultiOrder(om).Save(workingDir+"\\save\\multiOrders.ord");
+			SaveCostFunction(vm).Save(workingDir+"/save/costFunction.ord");
+			SaveVendorsList(vm).Save(workingDir+"/save/vendors.ord");
+			SaveLowestCosts(vm).Save(workingDir+"/save/lowestCosts.ord");
+			SaveResourceFn(vm).Save(workingDir+"/save/resourceFn.ord");
+			SavePreorder(om).Save(workingDir+"/save/preOrder.ord");
+			SaveOrder(om, true).Save(workingDir+"/save/simpleOrders.ord");
+			SaveOrder(om, false).Save(workingDir+"/save/bestOrders.ord");
+			SaveOrderChanges(om).Save(workingDir+"/save/orderChanges.ord");
+			SaveMultiOrder(om).Save(workingDir+"/save/multiOrders.ord");
 		}
 
 		/// <summary>
@@ -254,7 +254,7 @@ namespace SpaceTime.DataModel.VendorOrders {
 		/// <param name="om">The OrdersManager object that will be serialized.</param>
 		/// <param name="workingDir">The path to the user working directory.</param>
 		public static void Publish(VendorsManager vm, OrdersManager om, string workingDir) {
-			SaveVendorsList(vm).Save(workingDir+"\\db\\vendors.ord");
+			SaveVendorsList(vm).Save(workingDir+"/db/vendors.ord");
 		}
 
 
@@ -271,55 +271,55 @@ namespace SpaceTime.DataModel.VendorOrders {
 			
 			string userPath = dAdapt.WorkingPath;
 			XmlDocument doc = new XmlDocument();
-			XmlTextReader reader = OpenReader(userPath+"\\save\\costFunction.ord");
+			XmlTextReader reader = OpenReader(userPath+"/save/costFunction.ord");
 			doc.Load(reader);
 			LoadCostFunction(doc);
 			reader.Close();
 			
 			doc = new XmlDocument();
-			reader = OpenReader(userPath+"\\save\\vendors.ord");
+			reader = OpenReader(userPath+"/save/vendors.ord");
 			doc.Load(reader);
 			LoadVendorsList(doc);
 			reader.Close();
 			
 			doc = new XmlDocument();
-			reader = OpenReader(userPath+"\\save\\lowestCosts.ord");
+			reader = OpenReader(userPath+"/save/lowestCosts.ord");
 			doc.Load(reader);
 			LoadLowestCost(doc);
 			reader.Close();
 			
 			doc = new XmlDocument();
-			reader = OpenReader(userPath+"\\save\\resourceFn.ord");
+			reader = OpenReader(userPath+"/save/resourceFn.ord");
 			doc.Load(reader);
 			LoadResourceFn(doc);
 			reader.Close();
 			
 			doc = new XmlDocument();
-			reader = OpenReader(userPath+"\\save\\preOrder.ord");
+			reader = OpenReader(userPath+"/save/preOrder.ord");
 			doc.Load(reader);
 			LoadPreorder(doc);
 			reader.Close();
 			
 		   	doc = new XmlDocument();
-			reader = OpenReader(userPath+"\\save\\simpleOrders.ord");
+			reader = OpenReader(userPath+"/save/simpleOrders.ord");
 			doc.Load(reader);
 			LoadOrder(doc, true);
 			reader.Close();
 			
 			doc = new XmlDocument();
-			reader = OpenReader(userPath+"\\save\\bestOrders.ord");
+			reader = OpenReader(userPath+"/save/bestOrders.ord");
 			doc.Load(reader);
 			LoadOrder(doc, false);
 			reader.Close();
 			
 			doc = new XmlDocument();
-			reader = OpenReader(userPath+"\\save\\orderChanges.ord");
+			reader = OpenReader(userPath+"/save/orderChanges.ord");
 			doc.Load(reader);
 			LoadOrderChanges(doc);
 			reader.Close();
 
 			doc = new XmlDocument();
-			reader = OpenReader(userPath+"\\save\\multiOrders.ord");
+			reader = OpenReader(userPath+"/save/multiOrders.ord");
 			doc.Load(reader);
 			LoadMultiOrder(doc);
 			reader.Close();

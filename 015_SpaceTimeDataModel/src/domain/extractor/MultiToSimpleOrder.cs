@@ -12,7 +12,7 @@ namespace SpaceTimeMain
 				(SpaceTime.DataModel.SpaceTimeDataAdapterImpl) 
 				SpaceTime.DataModel.SpaceTimeDataAdapterImpl.Load
 				("../db/worldstate.stp", 
-				"D:/builder/Backup2/extractor/extractor/bin/");
+				"../");
 			SpaceTime.DataModel.DMArrayList requests;
 			requests = dAdapt.GetRequests ();
 			SpaceTime.DataModel.VendorOrders.OrdersManagerImpl om =
@@ -21,6 +21,8 @@ namespace SpaceTimeMain
 				(SpaceTime.DataModel.VendorOrders.VendorsManagerImpl) dAdapt.GetVendorsManager ();
 			repairMulti (dAdapt, isCurrentWorld, parameter);
 			convertToSimple (dAdapt, parameter);
+			dAdapt.SaveBackup ();
+			Environment.Exit (0);
 		}
 		
 		public static void repairMulti(SpaceTime.DataModel.SpaceTimeDataAdapterImpl dAdapt,

@@ -15,6 +15,8 @@ namespace SpaceTimeMain
 		{
 			OrdersManagerImpl om = (OrdersManagerImpl) dAdapt.GetOrdersManager();
 			VendorsManagerImpl vm = (VendorsManagerImpl) dAdapt.GetVendorsManager();
+			if (om == null || vm == null)
+				return;	// the managers are still being loaded
 			long[] ids = (parameter != -1) ? new long[] { parameter } : om.GetAllConfirmedOrderIds();
 			foreach (long id in ids)
 			{
