@@ -82,6 +82,42 @@ namespace SpaceTime.Tests
 			Assert.True(File.Exists(Path.Combine(root, "save/worldstate.stp")));
 			Assert.True(File.Exists(Path.Combine(root, "save/simpleOrders.ord")));
 			Assert.Equal("99", Read(Path.Combine(root, "save/worldstate.stp")).SelectSingleNode("//node[@id='r1']/p[@type='capacity']").InnerText);
+
+			// LoadBackup starts the model's never-ending threads: run it in a domain of its own, then unload that
+			AppDomain domain = AppDomain.CreateDomain("backup", null, AppDomain.CurrentDomain.SetupInformation);
+			try {
+				BackupStart start = (BackupStart)domain.CreateInstanceAndUnwrap(typeof(BackupStart).Assembly.FullName, typeof(BackupStart).FullName);
+				Assert.Equal(99, start.Capacity(root, "r1"));
+			} finally {
+				AppDomain.Unload(domain);
+			}
+		}
+
+		public class BackupStart : MarshalByRefObject
+		{
+			public int Capacity(string root, string room)
+			{
+				return SpaceTimeDataAdapterImpl.LoadBackup(root).GetNodeById(room).GetProperty("capacity").IntValue;
+			}
+		}
+
+		[Fact]
+		public void AuxiliaryElicitorLearnsWeightsAndAddsQuestionsForSimilarRooms()
+		{
+			string root = NewRoot();
+			string model = Path.Combine(root, "db/aux.model");
+			File.WriteAllText(Path.Combine(root, "temp/elicit.txt"), "[Administrator][capacity][r2][e1][4][property]\n\n");
+			string cwd = Environment.CurrentDirectory;
+			try {
+				Environment.CurrentDirectory = Path.Combine(root, "bin");
+				SpaceTimeMain.AuxElicitor.learnElicitation(Path.Combine(root, "db/worldstate.stp"), null, model);
+				Assert.Contains("r2,room,capacity,4,1", File.ReadAllLines(model));
+				File.WriteAllText(Path.Combine(root, "temp/list.txt"), "[Administrator][capacity][r2][e1][2][property]\n");
+				SpaceTimeMain.AuxElicitor.generateQuestions(Path.Combine(root, "db/worldstate.stp"), null, Path.Combine(root, "temp/list.txt"), model);
+				Assert.Contains("[Administrator][capacity][r3][e1][0][property]", File.ReadAllLines(Path.Combine(root, "temp/list.txt")));
+			} finally {
+				Environment.CurrentDirectory = cwd;
+			}
 		}
 
 		[Fact]
