@@ -18,7 +18,12 @@ namespace SpaceTime.Tests
 
 		public static string Run(string exe, string args, string workDir, string input)
 		{
-			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(Here, exe) + "\" " + args);
+			return Run(exe, args, workDir, input, true);
+		}
+
+		public static string Run(string exe, string args, string workDir, string input, bool managed)
+		{
+			ProcessStartInfo psi = managed ? new ProcessStartInfo("mono", "\"" + Path.Combine(Here, exe) + "\" " + args) : new ProcessStartInfo(exe, args);
 			psi.WorkingDirectory = workDir;
 			psi.UseShellExecute = false;
 			psi.RedirectStandardOutput = true;

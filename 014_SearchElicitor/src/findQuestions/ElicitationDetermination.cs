@@ -150,7 +150,7 @@ namespace SearchElicitor {
             Console.WriteLine("Finished inheritance; wrote to file " + tmpOut);
             // optimize
             Process p = new Process();
-            p.StartInfo.FileName = "../lib/opt.exe";
+            p.StartInfo.FileName = "../lib/Opt.exe";
             p.StartInfo.Arguments = tmpOut + " " + optStpFile + improverParams;
             p.StartInfo.UseShellExecute = false;
             p.StartInfo.RedirectStandardOutput = true;
@@ -224,7 +224,7 @@ namespace SearchElicitor {
                         System.Console.WriteLine("Property node name:" + nodeName);
                         System.Console.WriteLine("*********************************");
                         XmlNode uncNode = getUncertaintyNode(nodeName, xdoc);
-                        XmlNode proNode = getPropertyNode(uncNode, property);
+                        XmlNode proNode = uncNode == null ? null : getPropertyNode(uncNode, property);
                         XmlNode pudNode = getPudNode(proNode);
                         if (pudNode != null) {
                             if (!qStrings[m].questionType.Equals("preference")) {
@@ -282,7 +282,7 @@ namespace SearchElicitor {
                                             probSum += pudArray[i];
                                         }
                                     }
-                                    if (probSum != 1) {
+                                    if (Math.Abs(probSum - 1) > 1e-9) {
                                         Console.WriteLine("error in pud");
                                     } else {
                                         double[] ret = questionEvaluation(uncNode, su, property, pudArray, hiLimUtil, lowLimUtil, uRatio, qTime, optimizerParams, gS, gD);
@@ -315,22 +315,18 @@ namespace SearchElicitor {
                             }
                         } else {
                             //if the property doesn't exist in the file, it is unknown therefore it is beneficial to be asked
-                            bool notFound = true;
-                            foreach (XmlNode n in proNode.ChildNodes) {
-                                if (n.Value.Equals("unknown")) {
-                                    cStrings.Add(qStrings[m]);
-                                    inG[g] = new infoGroup(0, 0, 3, g);
-                                    g++;
-                                    notFound = false;
-                                    break;
-                                }
-                            }
-                            if (notFound)
+                            if (proNode == null || proNode.InnerText.Trim().Equals("unknown")) {
+                                cStrings.Add(qStrings[m]);
+                                inG[g] = new infoGroup(0, 0, 3, g);
+                                g++;
+                            } else
                                 Console.WriteLine("ERROR: PUD not found!");
                         }
                     }
                 } else {
                     cStrings.Add(qStrings[m]);
+                    inG[g] = new infoGroup(0, 0, 1, g);
+                    g++;
                 }
             }
             int bestIndex = 0;
@@ -390,7 +386,7 @@ namespace SearchElicitor {
                 wContQ.Write(contQ);
                 contQ = "[" + sg.roomID + "]";
                 wContQ.Write(contQ);
-                contQ = "[" + sg.preference + "]";
+                contQ = "[" + sg.assignmentID + "]";
                 wContQ.Write(contQ);
                 contQ = "[" + sg.requestWeight + "]";
                 wContQ.Write(contQ);
@@ -402,7 +398,7 @@ namespace SearchElicitor {
 
         private static void usage(string[] args) {
             string baseName = Process.GetCurrentProcess().MainModule.FileName;
-            string appName = baseName.Substring(baseName.LastIndexOf('\\') + 1);
+            string appName = Path.GetFileName(baseName);
             Console.WriteLine("Usage: " + appName + " <fileIn> <fileOut> [Number of questions] [Time limit for single question(seconds)]"
                     + " [Low Limit utility] [High limit utility] [Utility ratio] [Improver time] [Optimizer time] "
                     + "[Imrpover steps] [Optimizer steps]");
@@ -432,7 +428,7 @@ namespace SearchElicitor {
                     if (qStrings.Length <= pos) {
                         qStrings = resizeString(qStrings);
                     }
-                    qStrings[pos++] = new StringGroup(tempQuestion[0], "", tempQuestion[2], tempQuestion[3], tempQuestion[1], "1", "1", tempQuestion[4], tempQuestion[5]);
+                    qStrings[pos++] = new StringGroup(tempQuestion[0], tempQuestion[3], tempQuestion[2], tempQuestion[1], tempQuestion[1], "1", "1", tempQuestion[4], tempQuestion[5]);
                 }
             }
 
@@ -778,7 +774,7 @@ namespace SearchElicitor {
             sw.Flush();
             sw.Close();
             Process p = new Process();
-            p.StartInfo.FileName = "../lib/opt.exe";
+            p.StartInfo.FileName = "../lib/Opt.exe";
             p.StartInfo.Arguments = "getHappiness.stp temp01.stp " + parameters;
             p.StartInfo.UseShellExecute = false;
             p.StartInfo.RedirectStandardOutput = true;
