@@ -13,7 +13,7 @@ namespace Numeric_PUDW {
             RealPUDW read = new RealPUDW(xml);
             m_pud = new RealPUDW();
             for (int i = 0; i < read.Size(); i++)
-                m_pud.m_pieces.Add(Piece(Math.Round(read.GetLowerBound(i)), Math.Round(read.GetUpperBound(i)), read.GetProb(i)));
+                m_pud.m_pieces.Add(RealPUDW.NewPiece(Math.Round(read.GetLowerBound(i)), Math.Round(read.GetUpperBound(i)), read.GetProb(i)));
         }
         public XmlDocument toXml() {
             return m_pud.toXml();
@@ -29,20 +29,13 @@ namespace Numeric_PUDW {
                     || ((RealPUDW._PUD)merged[j]).ri.getupperBound() != m_pud.GetUpperBound(i)))
                     j++;
                 if (j == merged.Count)
-                    merged.Add(Piece(m_pud.GetLowerBound(i), m_pud.GetUpperBound(i), m_pud.GetProb(i)));
+                    merged.Add(RealPUDW.NewPiece(m_pud.GetLowerBound(i), m_pud.GetUpperBound(i), m_pud.GetProb(i)));
                 else
                     ((RealPUDW._PUD)merged[j]).prob += m_pud.GetProb(i);
             }
             foreach (RealPUDW._PUD piece in merged)
                 piece.prob /= total;
             m_pud = new RealPUDW(merged, false);
-        }
-
-        private static RealPUDW._PUD Piece(double lb, double ub, double prob) {
-            RealPUDW._PUD piece = new RealPUDW._PUD();
-            piece.ri = new IntervalW.RealIntervalW(lb, ub, false);
-            piece.prob = prob;
-            return piece;
         }
     }
 }

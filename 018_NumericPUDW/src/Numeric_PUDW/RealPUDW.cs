@@ -198,7 +198,7 @@ namespace Numeric_PUDW {
             m_pieces.Add(NewPiece(lb, ub, prob));
         }
 
-        private static _PUD NewPiece(double lb, double ub, double prob) {
+        internal static _PUD NewPiece(double lb, double ub, double prob) {
             _PUD piece = new _PUD();
             piece.ri = new IntervalW.RealIntervalW(lb, ub, false);
             piece.prob = prob;
