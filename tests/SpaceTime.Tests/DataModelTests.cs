@@ -58,6 +58,8 @@ namespace SpaceTime.Tests
 			Assert.Equal(1, ws.GetNodeById("r1").GetProperty("whiteboard").IntValue);
 			Assert.Null(ws.GetNodeById("r3").GetProperty("whiteboard"));	// its capacity is unknown
 			Assert.Equal(28, ws.GetNodeById("e1").GetProperty("seats").IntValue);	// attendance 25, rule function withSpare
+			Assert.Equal(7200.0, ws.GetBumpingPenaltyFunction().GetX(1));	// the bump rule's function
+			Assert.Equal(5000.0, ws.GetVendorsManager().GetCostFunction().GetX(1));	// the cost rule's function
 		}
 
 		[Fact]
@@ -70,6 +72,7 @@ namespace SpaceTime.Tests
 			Assert.Equal("250", vm.GetLowestCost("coffee"));
 			Assert.Single(((OrdersManagerImpl)ws.GetOrdersManager()).GetAllConfirmedOrderIds());
 			Assert.Equal(6250, ws.GetNodeById("grass").GetProperty("currentVendorsCost").MoneyValue);
+			Assert.Equal(50, ws.GetNodeById("grass").GetProperty("currentRoomsCost").MoneyValue);	// e1: one hour in r2 at 50
 		}
 
 		[Fact]
