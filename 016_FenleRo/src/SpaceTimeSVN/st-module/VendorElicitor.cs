@@ -3,7 +3,6 @@ using System.Collections;
 using System.Xml;
 using System.Diagnostics;
 
-using SpaceTime.Environment;
 using SpaceTime.DataModel;
 using SpaceTime.DataModel.VendorOrders;
 

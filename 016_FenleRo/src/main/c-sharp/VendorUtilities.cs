@@ -6,12 +6,6 @@ using System.Xml.XPath;
 
 
 using SpaceTime.DataModel;
-using SpaceTime.DataModel.ScheduleModel;
-using SpaceTime.DataModel.RoomModel;
-using SpaceTime.DataModel.ChangeModel;
-using SpaceTime.Transport;
-using SpaceTime.Transport.Messages.Q2Q;
-using SpaceTime.Transport.Messages.Q2QAdapter;
 using SpaceTime.DataModel.VendorOrders;
 
 namespace SpaceTimeMain

@@ -85,7 +85,7 @@ namespace SpaceTimeMain
 						}
 						else
 						{							
-							PLF combo = eventPref.Apply(roomPud);
+							PUD combo = eventPref.Apply(roomPud);
 							previousScore = TruncateScore(combo.MeanValue);
 						}
 					}

@@ -34,12 +34,12 @@ namespace SpaceTimeMain
 
 			}
 
-			SetConsoleTitle("STM Backend");
+			try { SetConsoleTitle("STM Backend"); } catch (TypeLoadException) { }	// no kernel32 off Windows
 			
 			// Change directory to the location of DLL
 			String s = Environment.GetCommandLineArgs()[0];
 			s = s.Replace("\"", "");
-			int lastBackSlash = s.LastIndexOf(@"\");
+			int lastBackSlash = s.LastIndexOfAny(new char[] { '\\', '/' });
 			if( lastBackSlash != -1)
 			{
 				String currentDir = s.Substring(0, lastBackSlash+1); 

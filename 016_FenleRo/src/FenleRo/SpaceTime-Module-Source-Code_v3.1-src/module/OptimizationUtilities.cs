@@ -22,6 +22,7 @@ namespace SpaceTimeMain
 			psi.WindowStyle = ProcessWindowStyle.Minimized;
 			psi.WorkingDirectory = "../lib";
 			psi.Arguments = input + " " + output + " " + seed + " 0 "+ (moSteps).ToString() + " " + moTime.ToString();   
+			ProcessStarter.resolveFileName(psi);
 			Process p = new Process();
 			p.StartInfo = psi;
 			
@@ -37,6 +38,7 @@ namespace SpaceTimeMain
 			psi.WindowStyle = ProcessWindowStyle.Minimized;
 			psi.WorkingDirectory = "../lib";
 			psi.Arguments = input + " " + output;
+			ProcessStarter.resolveFileName(psi);
 			Process p = new Process();
 			p.StartInfo = psi;
 			

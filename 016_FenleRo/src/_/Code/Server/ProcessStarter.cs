@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Runtime.InteropServices;
 
 namespace SpaceTimeMain
@@ -34,6 +35,7 @@ namespace SpaceTimeMain
 		#region public static void runApplication(ProcessStartInfo psi, String appName)
 		public static void runApplication(ProcessStartInfo psi, string appName)
 		{
+			resolveFileName(psi);
 			Process newProcess = new Process();
 			newProcess.StartInfo = psi;
 			DateTime startTime = DateTime.Now;
@@ -61,6 +63,7 @@ namespace SpaceTimeMain
 		public static string runApplicationSilent(ProcessStartInfo psi, bool useShellExecute)
 		{
 			string rtValue = "";
+			resolveFileName(psi);
 			Process newProcess = new Process();
 			newProcess.StartInfo = psi;
 			newProcess.StartInfo.UseShellExecute = useShellExecute;
@@ -81,6 +84,7 @@ namespace SpaceTimeMain
 		public static string runWindowedApplicationSilent(ProcessStartInfo psi, bool useShellExecute)
 		{
 			string rtValue = "";
+			resolveFileName(psi);
 			Process newProcess = new Process();
 			newProcess.StartInfo = psi;
 			newProcess.StartInfo.UseShellExecute = useShellExecute;
@@ -93,6 +97,13 @@ namespace SpaceTimeMain
 				newProcess.WaitForExit();
 
 			return rtValue;
+		}
+
+		// Windows finds a program in its working directory; Mono looks in the caller's: give it the full path
+		internal static void resolveFileName(ProcessStartInfo psi)
+		{
+			if (psi.WorkingDirectory != "" && File.Exists(Path.Combine(psi.WorkingDirectory, psi.FileName)))
+				psi.FileName = Path.GetFullPath(Path.Combine(psi.WorkingDirectory, psi.FileName));
 		}
 
 		public static void bringProcessWindowToFront( string processName )

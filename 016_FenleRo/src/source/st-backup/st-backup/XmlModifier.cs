@@ -4,11 +4,6 @@ using System.Collections;
 using System.Xml;
 using System.Collections.Generic;
 using System.IO;
-using SpaceTime.AST;
-using SpaceTime.Parser;
-using SpaceTime.Compiler;
-using SpaceTime.Translator;
-using SpaceTime.Language;
 using SpaceTime.DataModel;
 
 namespace SpaceTimeMain

@@ -15,10 +15,7 @@ using System.Runtime.Serialization.Formatters;
 using Ch.Elca.Iiop;
 using Ch.Elca.Iiop.Idl;
 using SpaceTime.DataModel;
-using SpaceTime.DataModel.Api;
-using SpaceTime.DataModel.Api.GeneralConstraints;
 using SpaceTime.DataModel.VendorOrders;
-using Localization;
 
 public class STMSession : MarshalByRefObject, EventListener, IIdlEntity {
     private const string STM_SERVICE_URI = "SpaceTimeSession";
@@ -620,6 +617,7 @@ public class STMSession : MarshalByRefObject, EventListener, IIdlEntity {
     }
 
     private void runInterruptableApplication(ProcessStartInfo psi, string appName){
+        ProcessStarter.resolveFileName(psi);
         Process proc = new Process();
         proc.StartInfo = psi;
         DateTime interval = System.DateTime.Now;
@@ -804,7 +802,7 @@ public class STMSession : MarshalByRefObject, EventListener, IIdlEntity {
 
     public void Notify(SpaceTimeEvent stEvent){
         switch(stEvent._eventID){
-            case (int) SpaceTimeEvent.EventType.TALNOTIX_ANSWERED:
+            case SpaceTimeDataAdapterImpl.EVENT_ROOMS_REQUEST_PROCESSED:
                 if (stEvent._value.ToLower() == "true"){ //which rooms needed true or false
                     dAdapt.SaveInheritedStpToFile("../temp/whatIfWorld.stp", false, false);
                     string whatIfResults = runWhatIfOnOptimizer();

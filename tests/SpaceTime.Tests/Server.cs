@@ -1,0 +1,91 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Text;
+using System.Threading;
+
+namespace SpaceTime.Tests
+{
+	// SpaceTimeMain.exe started from the bin/ folder of an install tree of the test's own, on loopback ports.
+	public class Server : IDisposable
+	{
+		static int nextPort = 18087;
+		static bool channelRegistered;
+
+		public string Root;
+		public int Port;
+		Process process;
+		StringBuilder output = new StringBuilder();
+
+		// an install tree: the programs in bin/, the stand-ins in lib/, the elicitors in elicitor/, the sample data in db/
+		public static string NewInstall()
+		{
+			string root = DataModelTests.NewRoot();
+			Directory.CreateDirectory(Path.Combine(root, "elicitor"));
+			foreach (string f in Directory.GetFiles(Programs.Here))
+				if (f.EndsWith(".exe") || f.EndsWith(".dll"))
+					File.Copy(f, Path.Combine(root, "bin", Path.GetFileName(f)));
+			foreach (string exe in new string[] { "lib/Opt.exe", "lib/resopt.exe", "elicitor/Elicitor.exe", "elicitor/SearchElicitor.exe" })
+			{
+				File.Copy(Path.Combine(Programs.Here, Path.GetFileName(exe)), Path.Combine(root, exe));
+				Programs.Run("/bin/chmod", "+x " + Path.Combine(root, exe), root, null, false);
+			}
+			return root;
+		}
+
+		public Server(string options) : this(NewInstall(), options, Interlocked.Add(ref nextPort, 2))
+		{
+		}
+
+		public Server(string root, string options, int port)
+		{
+			Root = root;
+			Port = port;
+			string ports = port == 8087 ? "" : " IIOP_PORT=" + port + " DOTNET_PORT=" + (port + 1);	// 8087 is the server's default
+			ProcessStartInfo psi = new ProcessStartInfo("mono", Path.Combine(root, "bin/SpaceTimeMain.exe") + ports + " " + options);
+			psi.WorkingDirectory = root;
+			psi.UseShellExecute = false;
+			psi.RedirectStandardOutput = true;
+			process = Process.Start(psi);
+			process.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e) { lock (output) { output.AppendLine(e.Data); } };
+			process.BeginOutputReadLine();
+		}
+
+		public string Output
+		{
+			get { lock (output) { return output.ToString(); } }
+		}
+
+		// waits until the server has printed the text, or has ended; gives what it printed
+		public string WaitFor(string text, int seconds)
+		{
+			for (int i = 0; i < seconds * 10 && Output.IndexOf(text) < 0 && !process.HasExited; i++)
+				Thread.Sleep(100);
+			return Output;
+		}
+
+		public bool Exited(int seconds)
+		{
+			return process.WaitForExit(seconds * 1000);
+		}
+
+		public SpaceTimeMain.STMSession Session()
+		{
+			lock (typeof(Server))
+			{
+				if (!channelRegistered)
+					ChannelServices.RegisterChannel(new Ch.Elca.Iiop.IiopClientChannel());
+				channelRegistered = true;
+			}
+			return (SpaceTimeMain.STMSession)RemotingServices.Connect(typeof(SpaceTimeMain.STMSession), "iiop://localhost:" + Port + "/SpaceTimeSession");
+		}
+
+		public void Dispose()
+		{
+			if (!process.HasExited)
+				process.Kill();
+		}
+	}
+}
