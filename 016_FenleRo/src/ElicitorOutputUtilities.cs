@@ -130,9 +130,15 @@ namespace SpaceTimeMain
 			System.Collections.ArrayList queryResults = new System.Collections.ArrayList();
 			System.Collections.ArrayList searchResults = new System.Collections.ArrayList();
 
-			StreamReader sr = new StreamReader(fileName);
-			string elicitOut = sr.ReadToEnd();
-			sr.Close();
+			//No elicitor may have written a list
+			StreamReader sr;
+			string elicitOut = "";
+			if (File.Exists(fileName))
+			{
+				sr = new StreamReader(fileName);
+				elicitOut = sr.ReadToEnd();
+				sr.Close();
+			}
 			
 			//Chop off the final new line
 			elicitOut = elicitOut.Trim();

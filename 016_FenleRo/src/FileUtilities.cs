@@ -496,11 +496,11 @@ namespace SpaceTimeMain
 			deleteFile("../temp/whatIfAssignmentsCopy.stp");
 
 
-			//Delete toBeElicitedWorldstate.stp
-			deleteFile("../temp/toBeElicitedWorldstate.stp");
+			//Delete toBeElicitedWorldState.stp
+			deleteFile("../temp/toBeElicitedWorldState.stp");
 
-			//Delete tobeElicitedAssignments.stp
-			deleteFile("../temp/tobeElicitedAssignments.stp");
+			//Delete toBeElicitedAssignments.stp
+			deleteFile("../temp/toBeElicitedAssignments.stp");
 
 			//Delete elicit.txt
 			deleteFile("../temp/elicit.txt");

@@ -25,6 +25,19 @@ namespace SpaceTime.Tests
 		}
 
 		[Fact]
+		public void ElicitorAsksAboutAnUnknownRoomPropertyForAMultiModePreference()
+		{
+			string dir = Programs.NewFolder();
+			File.WriteAllText(Path.Combine(dir, "assn.stp"), Assignment);
+			string plf = "<plf><v1>0</v1><v2>0</v2><v1>20</v1><v2>1</v2></plf>";
+			File.WriteAllText(Path.Combine(dir, "ws.stp"), File.ReadAllText(Path.Combine(Programs.Here, "db/worldstate.stp")).Replace(
+				"<p type=\"projectorWeight\">unknown</p>", "<p type=\"capacityWeight\">2</p><p type=\"capacityPref\"><pud><piece prob=\"0.5\">"
+				+ plf + "</piece><piece prob=\"0.5\">" + plf.Replace("20", "40") + "</piece></pud></p>"));
+			Programs.Run("Elicitor.exe", "ws.stp assn.stp out.txt True True True False True True 0.1 10 -5 True", dir, null);
+			Assert.Contains("[Administrator][capacity][r3][e2][", File.ReadAllText(Path.Combine(dir, "out.txt")));
+		}
+
+		[Fact]
 		public void UnifiedFunctionKeepsItsLastSegment()
 		{
 			ElicitationEngine.PLFunction f = new ElicitationEngine.PLFunction();

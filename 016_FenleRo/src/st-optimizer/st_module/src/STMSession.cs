@@ -314,15 +314,15 @@ public class STMSession : MarshalByRefObject, EventListener, IIdlEntity {
                 getSeed());
         }
         if (param.auxElicit){
-            if (!File.Exists("../temp/toBeElicitedWorldstate.stp")){
+            if (!File.Exists("../temp/toBeElicitedWorldState.stp")){
                 StreamWriter sw = new StreamWriter(
-                    "../temp/tobeElicitedWorldState.stp");
+                    "../temp/toBeElicitedWorldState.stp");
                 sw.WriteLine(worldState);
                 sw.Flush();
                 sw.Close();
             }
             Console.WriteLine("Running auxiliary elicitor...");
-            new HeuristicQuestionGenerator("../temp/tobeElicitedWorldState.stp", 
+            new HeuristicQuestionGenerator("../temp/toBeElicitedWorldState.stp", 
                 param.roomPropSignificances);
         }
         if (param.searchElicit){
@@ -356,9 +356,9 @@ public class STMSession : MarshalByRefObject, EventListener, IIdlEntity {
         ElicitationUtilities.unifyElicitationLists(param.noQuestions,
             "../temp/searchElicitorOutput.txt", param.debugModeOn);
         File.Delete("../temp/searchElicitorOutput.txt");
-        File.Delete("../temp/toBeElicitedWorldstate.stp_out");
+        File.Delete("../temp/toBeElicitedWorldState.stp_out");
 
-        dAdapt.NotifyElicitationDone("./temp/elicitorStrings.xml");
+        dAdapt.NotifyElicitationDone("../temp/elicitorStrings.xml");
 
         if (parameters.standAloneModeOn){
             displayRoomElicitorQuestions("elicitorStrings.xml");
@@ -726,13 +726,13 @@ public class STMSession : MarshalByRefObject, EventListener, IIdlEntity {
                 "../temp/searchElicitorOutput.txt");
         }
         if (param.auxElicit){
-            new HeuristicQuestionGenerator("../temp/tobeElicitedWorldState.stp", 
+            new HeuristicQuestionGenerator("../temp/toBeElicitedWorldState.stp", 
                 param.roomPropSignificances);
         }
         ElicitationUtilities.unifyElicitationLists(param.noQuestions, 
             "../temp/searchElicitorOutput.txt", param.debugModeOn);
         File.Delete("../temp/searchElicitorOutput.txt");
-        File.Delete("../temp/toBeElicitedWorldstate.stp_out");
+        File.Delete("../temp/toBeElicitedWorldState.stp_out");
 
         if (parameters.standAloneModeOn){
             displayRoomElicitorQuestions("elicitorStrings.xml");
@@ -745,7 +745,7 @@ public class STMSession : MarshalByRefObject, EventListener, IIdlEntity {
 	    File.Delete("../temp/elicitationList.txt");
 	    batchThread.Abort();
 	}
-        dAdapt.NotifyEndOfBatchLearning("../temp/elicitatorStrings.xml");
+        dAdapt.NotifyEndOfBatchLearning("../temp/elicitorStrings.xml");
     }
 
     public void runVendorElicitor(){

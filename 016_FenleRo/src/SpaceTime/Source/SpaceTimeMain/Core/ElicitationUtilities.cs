@@ -12,7 +12,7 @@ namespace SpaceTimeMain
 		public static void runSearchElicitor(Parameters param, String worldstateString, String questionsList, String fileOut, bool batchMode)
 		{
 			Console.WriteLine("Running Search Elicitor...");
-			String fileName = "../temp/toBeElicitedWorldstate.stp";
+			String fileName = "../temp/toBeElicitedWorldState.stp";
             StreamWriter wsFile = new StreamWriter(fileName);
             wsFile.WriteLine(worldstateString.Replace(">Bool<", ">bool<"));
             wsFile.Flush();
@@ -39,7 +39,7 @@ namespace SpaceTimeMain
         public static void runHeuristicElicitor(String worldstateString, Parameters param, int seed)
 		{
 			doElicitationWithoutChangingAssignments(worldstateString, param);
-            StreamWriter worldStateFile = new StreamWriter("../temp/tobeElicitedWorldState.stp");
+            StreamWriter worldStateFile = new StreamWriter("../temp/toBeElicitedWorldState.stp");
 			worldStateFile.WriteLine(worldstateString);
 			worldStateFile.Flush();
 			worldStateFile.Close();
@@ -54,9 +54,9 @@ namespace SpaceTimeMain
 				for (int i=0;i<param.noAlternativeSchedules-1;i++)
 				{
 					
-					OptimizationUtilities.runOptimizer("../temp/tobeElicitedWorldState.stp", "../temp/toBeElicitedAssignments.stp",i, 1, param.partialOptTime);
+					OptimizationUtilities.runOptimizer("../temp/toBeElicitedWorldState.stp", "../temp/toBeElicitedAssignments.stp",i, 1, param.partialOptTime);
 					
-					ElicitationUtilities.runElicitor("../temp/tobeElicitedAssignments.stp", "../temp/toBeElicitedWorldState.stp", param);
+					ElicitationUtilities.runElicitor("../temp/toBeElicitedAssignments.stp", "../temp/toBeElicitedWorldState.stp", param);
 
 					StreamReader elicitation = new StreamReader("../temp/elicit.txt");					
 					String fileContents = elicitation.ReadToEnd();					
@@ -178,11 +178,11 @@ namespace SpaceTimeMain
 			worldStateFile.Flush();
 			worldStateFile.Close();
 
-			OptimizationUtilities.runOptimizer("../temp/tobeElicitedWorldState.stp",
+			OptimizationUtilities.runOptimizer("../temp/toBeElicitedWorldState.stp",
 				"../temp/toBeElicitedAssignments.stp");
 			
 			
-			ElicitationUtilities.runElicitor("../temp/tobeElicitedAssignments.stp", "../temp/toBeElicitedWorldState.stp", param);
+			ElicitationUtilities.runElicitor("../temp/toBeElicitedAssignments.stp", "../temp/toBeElicitedWorldState.stp", param);
 			biasFile(true, param.curScheduleWeight, -1);
             StreamReader elicitation = new StreamReader("../temp/elicit.txt");
 			String fileContents = elicitation.ReadToEnd();
