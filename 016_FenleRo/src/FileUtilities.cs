@@ -135,7 +135,7 @@ namespace SpaceTimeMain
 		public static string generateDeltas(string baFolder)
 		{
 			//Check delta folder to see that it exists.
-			string myFolder = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory)+"\\Schedule Changes";
+			string myFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), "Schedule Changes");
 			if (!System.IO.Directory.Exists(myFolder))
 			{
 				System.IO.Directory.CreateDirectory(myFolder);
@@ -155,8 +155,8 @@ namespace SpaceTimeMain
 
 			int deltaNumber = FileUtilities.getNextFileName(myFolder, MYBASE);
 
-			temporaryDifferenceUtility.writeFile(deltas, myFolder+"\\"+MYBASE+FileUtilities.padNumber(deltaNumber)+".txt");
-			temporaryDifferenceUtility.writeFile(nDeltas, myFolder+"\\"+MYBASE+FileUtilities.padNumber(deltaNumber)+".wbe");
+			temporaryDifferenceUtility.writeFile(deltas, Path.Combine(myFolder, MYBASE)+FileUtilities.padNumber(deltaNumber)+".txt");
+			temporaryDifferenceUtility.writeFile(nDeltas, Path.Combine(myFolder, MYBASE)+FileUtilities.padNumber(deltaNumber)+".wbe");
 			
 			XmlDiff newDifferencer = new XmlDiff();
 			string[] worldStatesNew = newDifferencer.readFiles(@"../save/worldstate.original", @"../db/worldstate.stp");
@@ -170,11 +170,11 @@ namespace SpaceTimeMain
 				System.IO.Directory.CreateDirectory(baFolder);
 			}
 
-			newDifferencer.writeFile(brfContents,baFolder+"\\"+MYBASE+FileUtilities.padNumber(deltaNumber)+ ".brf");
+			newDifferencer.writeFile(brfContents,Path.Combine(baFolder, MYBASE)+FileUtilities.padNumber(deltaNumber)+ ".brf");
 
-			appendUnassignedEvents(baFolder+"\\"+MYBASE+FileUtilities.padNumber(deltaNumber)+ ".brf", "../db/worldstate.stp");
+			appendUnassignedEvents(Path.Combine(baFolder, MYBASE)+FileUtilities.padNumber(deltaNumber)+ ".brf", "../db/worldstate.stp");
 			
-			return myFolder+"\\"+MYBASE+FileUtilities.padNumber(deltaNumber)+ ".wbe";			
+			return Path.Combine(myFolder, MYBASE)+FileUtilities.padNumber(deltaNumber)+ ".wbe";			
 		}
 
 		private static void appendUnassignedEvents(string fileToAppendTo, string worldstateFile)

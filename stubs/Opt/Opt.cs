@@ -1,13 +1,16 @@
 // Stand-in for Opt.exe, SpaceTime's room optimizer (an outside program whose source is not here).
 // Opt.exe <in.stp> <out.stp> [a3 a4 steps time startGran durGran accEventScore minUnlockGains movingPenalty minScore minEventGain serviceScore]
 // It keeps each event's current assignment; with steps > 0 it also places each unassigned event in the first room
-// that is free for the event's duration, else on "grass". obj = placed events - events left on grass.
+// that is free for the event's duration, else on "grass". An event scores 1 in a room and the minimum, -5, on grass
+// (its assignedValue); obj = placed events - events left on grass.
 // It writes <optimization><scenario obj="..."><node id="EVENT"><edge type="assignTo" to="ROOM">... after an XML declaration.
-// The server stops it by killing its process, so it needs no mailslot.
+// When it searches (steps > 0) it then takes its time budget, as the real optimizer does, having written its result;
+// the server's stopOptimizer ends it early by killing its process, so it needs no mailslot.
 using System;
 using System.Collections;
 using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Xml;
 
 namespace Opt
@@ -22,6 +25,7 @@ namespace Opt
 				return 1;
 			}
 			int steps = args.Length > 4 ? (int)double.Parse(args[4], CultureInfo.InvariantCulture) : 0;
+			double time = args.Length > 5 ? double.Parse(args[5], CultureInfo.InvariantCulture) : 0;
 			XmlDocument world = new XmlDocument();
 			world.XmlResolver = null;
 			world.Load(args[0]);
@@ -83,10 +87,12 @@ namespace Opt
 					Book(bookings, room, start, start + duration);
 					placed++;
 				}
-				nodes.Write(Assignment(id, "assignTo", room, start, duration, room == "grass" ? -1 : 1));
+				nodes.Write(Assignment(id, "assignTo", room, start, duration, room == "grass" ? -5 : 1));
 			}
 			File.WriteAllText(args[1], "<?xml version=\"1.0\"?>\n<optimization><scenario obj=\"" + (placed - onGrass) + "\">"
 				+ nodes.ToString() + "</scenario></optimization>\n");
+			if (steps > 0)
+				Thread.Sleep((int)(time * 1000));
 			return 0;
 		}
 

@@ -15,16 +15,6 @@ namespace SpaceTime.Tests
 			return doc;
 		}
 
-		static string Parameters(string root, string changes)
-		{
-			string file = Path.Combine(root, "db/params.txt");
-			string text = File.ReadAllText(file);
-			foreach (string change in changes.Split(' '))
-				text = System.Text.RegularExpressions.Regex.Replace(text, "(?m)^" + change.Split(',')[0] + ",.*$", change);
-			File.WriteAllText(file, text);
-			return root;
-		}
-
 		static bool WaitForFile(string file, int seconds)
 		{
 			for (int i = 0; i < seconds * 10 && !File.Exists(file); i++)
@@ -77,7 +67,7 @@ namespace SpaceTime.Tests
 		[Fact]
 		public void SearchElicitorWithoutAnotherElicitorsListGivesAnEmptyQuestionList()
 		{
-			string root = Parameters(Server.NewInstall(), "heuristicElicitor,false auxiliaryElicitor,false");
+			string root = Server.Parameters(Server.NewInstall(), "heuristicElicitor,false auxiliaryElicitor,false");
 			using (Server server = new Server(root, "USE_BACKUP=false TEST_ELICITOR=true IIOP_PORT=18001 DOTNET_PORT=18002", 8087))
 			{
 				Assert.Contains("Search elicitor requires heuristic or auxiliary elicitor's output", server.WaitFor("Time to quit", 120));

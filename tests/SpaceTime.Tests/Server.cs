@@ -35,6 +35,17 @@ namespace SpaceTime.Tests
 			return root;
 		}
 
+		// sets keys of the install tree's db/params.txt: "key,value key,value"
+		public static string Parameters(string root, string changes)
+		{
+			string file = Path.Combine(root, "db/params.txt");
+			string text = File.ReadAllText(file);
+			foreach (string change in changes.Split(' '))
+				text = System.Text.RegularExpressions.Regex.Replace(text, "(?m)^" + change.Split(',')[0] + ",.*$", change);
+			File.WriteAllText(file, text);
+			return root;
+		}
+
 		public Server(string options) : this(NewInstall(), options, Interlocked.Add(ref nextPort, 2))
 		{
 		}
@@ -48,6 +59,7 @@ namespace SpaceTime.Tests
 			psi.WorkingDirectory = root;
 			psi.UseShellExecute = false;
 			psi.RedirectStandardOutput = true;
+			psi.EnvironmentVariables["HOME"] = root;	// its Desktop folder, where a commit writes the changes
 			process = Process.Start(psi);
 			process.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e) { lock (output) { output.AppendLine(e.Data); } };
 			process.BeginOutputReadLine();

@@ -67,7 +67,7 @@ namespace SpaceTime.Tests
 			{
 				server.WaitFor("STM Backend started", 60);
 				SpaceTimeMain.STMSession session = server.Session();
-				Assert.Equal(25, session.getOptimizerTimeEstimate());	// optTime 5 + frictionTime 20
+				Assert.Equal(22, session.getOptimizerTimeEstimate());	// optTime 2 + frictionTime 20
 				Assert.Equal(7, session.getBatchLearningTimeEstimate());	// 2 PUDs x 1 s x 1 s + 5
 				Assert.Equal(0.0, session.getScore());	// e1 placed, e2 on grass
 				session.signalExit();

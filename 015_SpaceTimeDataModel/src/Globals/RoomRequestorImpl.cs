@@ -67,3 +67,52 @@ namespace SpaceTime.DataModel
 		}
 	}
 }
+
+namespace SpaceTime.DataModel
+{
+	/// <summary>
+	/// A room the reservation system reserved: its time, id and properties.
+	/// </summary>
+	[Serializable()]
+	public class RoomReservationImpl : RoomReservation
+	{
+		public RoomReservationImpl(double startTime, double endTime, string roomId, string[] propNames, double[] propValues)
+		{
+			m__startTime = startTime;
+			m__endTime = endTime;
+			m__roomId = roomId;
+			m__propNames = propNames;
+			m__propValues = propValues;
+		}
+
+		public override double StartTime
+		{
+			get { return m__startTime; }
+		}
+
+		public override double EndTime
+		{
+			get { return m__endTime; }
+		}
+
+		public override string RoomId
+		{
+			get { return m__roomId; }
+		}
+
+		public override int PropertiesCount()
+		{
+			return m__propNames.Length;
+		}
+
+		public override string PropertyNameAt(int index)
+		{
+			return m__propNames[index];
+		}
+
+		public override double PropertyValueAt(int index)
+		{
+			return m__propValues[index];
+		}
+	}
+}

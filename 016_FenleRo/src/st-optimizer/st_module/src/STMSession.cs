@@ -411,6 +411,9 @@ public class STMSession : MarshalByRefObject, EventListener, IIdlEntity {
         ProcessStarter.killProcess("vendorOrdersUI"); // need to release file
 
         string whatIfResults = runWhatIfOnOptimizer();
+        if (whatIfResults == ""){
+            return; // rejected: nothing to merge
+        }
 
         if (param.talnoTix.Equals("false")){
             MergingUtilities.mergeAssignments(whatIfResults, dAdapt);
@@ -466,11 +469,10 @@ public class STMSession : MarshalByRefObject, EventListener, IIdlEntity {
         if (optimizerProcess != null){
             try{
                 if (optimizerProcess.Id >= 0){
-                    FileUtilities.sendDieSignalOverMailSlot();
+                    optimizerProcess.Kill(); // the mailslot is Windows-only
                 }
             }catch{
-                Thread.Sleep(1000);
-                FileUtilities.sendDieSignalOverMailSlot();
+                // it had ended already
             }
             optimizerProcess = null;
             Console.WriteLine("Optimizer terminated by user.");
@@ -806,7 +808,9 @@ public class STMSession : MarshalByRefObject, EventListener, IIdlEntity {
                 if (stEvent._value.ToLower() == "true"){ //which rooms needed true or false
                     dAdapt.SaveInheritedStpToFile("../temp/whatIfWorld.stp", false, false);
                     string whatIfResults = runWhatIfOnOptimizer();
-                    MergingUtilities.mergeAssignments(whatIfResults, dAdapt);
+                    if (whatIfResults != ""){
+                        MergingUtilities.mergeAssignments(whatIfResults, dAdapt);
+                    }
                 }else{
                     StreamReader assignReader = new StreamReader("../temp/sentToGUI.stp");
                     string results = assignReader.ReadToEnd();
