@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Runtime.Remoting;
+using System.Threading;
+using System.Xml;
+using SpaceTime.DataModel;
+using SpaceTime.DataModel.VendorOrders;
+using Xunit;
+
+namespace SpaceTime.Tests
+{
+	[Collection("default port")]
+	public class VendorTests
+	{
+		static XmlDocument Read(string file)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.Load(file);
+			return doc;
+		}
+
+		static SpaceTimeDataAdapter Model(Server server)
+		{
+			server.Session();	// registers the client channel
+			return (SpaceTimeDataAdapter)RemotingServices.Connect(typeof(SpaceTimeDataAdapter), "iiop://localhost:" + server.Port + "/SpaceTimeDataModel");
+		}
+
+		[Fact]
+		public void VendorElicitorAsksAboutTheSampleVendorsAndItems()
+		{
+			using (Server server = new Server("USE_BACKUP=false JUST_VENDOR_ELICITOR=true"))
+			{
+				Assert.True(server.Exited(60));
+				XmlDocument questions = Read(Path.Combine(server.Root, "temp/vendorQuestions.xml"));
+				// lunch has no known cost at Best Audio; projectors are of unknown availability at Acme
+				Assert.Equal("Find out the cost of ordering Lunch from Best Audio.", questions.SelectSingleNode("/questions/question/text").InnerText);
+				Assert.NotNull(questions.SelectSingleNode("/questions/question[vendorID='acme']"));
+			}
+		}
+
+		// testVO reaches the server at the default port 8087
+		[Fact]
+		public void TestVoShowsTheOrdersOfTheVendorOptimizer()
+		{
+			string root = Server.NewInstall();
+			using (Server server = new Server(root, "USE_BACKUP=false IIOP_PORT=8087 DOTNET_PORT=18406", 8087))
+			{
+				server.WaitFor("STM Backend started", 60);
+				Assert.Contains("running Vendor Optimization", Programs.Run("testVO.exe", "", Path.Combine(root, "bin"), null));
+				XmlDocument orders = Read(Path.Combine(root, "temp/voOrders.xml"));
+				Assert.Equal("projectorRental", orders.SelectSingleNode("/orders/order[vendorID='bestav']/itemID").InnerText);
+				Assert.Contains("resopt:", File.ReadAllText(Path.Combine(root, "temp/resourceOptimizerStats.txt")));
+				Assert.Contains("Utility of the 2 order changes", server.Output);
+				server.Session().signalExit();
+			}
+		}
+
+		[Fact]
+		public void ProcessVopAddsOrdersAndVendorsAndCancels()
+		{
+			using (Server server = new Server("USE_BACKUP=false"))
+			{
+				server.WaitFor("STM Backend started", 60);
+				SpaceTimeMain.STMSession session = server.Session();
+				OrdersManager orders = Model(server).GetOrdersManager();
+				VendorsManager vendors = Model(server).GetVendorsManager();
+				session.processVOP("<orders><order><eventID>e1</eventID><service>catering</service><itemCount>10</itemCount><vendorID>Acme Catering</vendorID>"
+					+ "<itemID>lunch</itemID><cost>12000</cost><roomID>r2</roomID><startTime>1200003600</startTime><duration>3600</duration><orderID>acme-2</orderID></order></orders>");
+				Assert.Equal(2, orders.GetAllConfirmedOrderIds().Length);
+				Assert.Equal(2, vendors.GetAllVendorIds().Length);	// Acme Catering is acme
+
+				session.processVOP("<orders><order><eventID>e1</eventID><service>av</service><itemCount>1</itemCount><vendorID>Cheap Screens</vendorID>"
+					+ "<itemID>projectorRental</itemID><cost>4000</cost><roomID>r2</roomID><startTime>1200003600</startTime><duration>3600</duration><orderID>cs-1</orderID></order></orders>");
+				Assert.Equal(3, vendors.GetAllVendorIds().Length);	// an unknown vendor is added
+				Assert.Equal(3, orders.GetAllConfirmedOrderIds().Length);
+
+				session.processVOP("<orderChanges><cancellations><cancellation><orderID>acme-1</orderID></cancellation></cancellations></orderChanges>");
+				Assert.Equal(2, orders.GetAllConfirmedOrderIds().Length);
+				session.signalExit();
+			}
+		}
+
+		[Fact]
+		public void ExtractorTakesTheOrdersPricesIntoTheVendorsAndLowestCosts()
+		{
+			string root = Server.NewInstall();
+			string file = Path.Combine(root, "db/worldstate.stp");
+			// e1 takes half an hour: the projector ordered for it costs 2500
+			File.WriteAllText(file, File.ReadAllText(file).Replace("<ep type=\"assignedDuration\">3600</ep>", "<ep type=\"assignedDuration\">1800</ep>"));
+			using (Server server = new Server(root, "USE_BACKUP=false", 18407))
+			{
+				server.WaitFor("STM Backend started", 60);
+				SpaceTimeMain.STMSession session = server.Session();
+				VendorsManager vendors = Model(server).GetVendorsManager();
+				Assert.Equal("5000", vendors.GetLowestCost("projectorRental"));
+				session.runVendorOptimizerForOutput();
+				session.runVendorExtractor();
+				for (int i = 0; i < 50 && vendors.GetLowestCost("projectorRental") == "5000"; i++)
+					Thread.Sleep(100);
+				Assert.Equal("2500", vendors.GetLowestCost("projectorRental"));
+				Assert.Equal("2500", vendors.GetCost("bestav", "projectorRental"));
+				session.signalExit();
+			}
+		}
+	}
+}
