@@ -5,6 +5,7 @@ using Ch.Elca.Iiop.Idl;
 
 namespace SpaceTime.DataModel.VendorOrders {
 
+  [Serializable()]
   public class OrderImpl : Order {
 
     private bool _isDerived;

@@ -14,6 +14,7 @@ using Ch.Elca.Iiop;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting;
 using System.Collections;
+using SpaceTimeMain;
 
 
 namespace vendorOrdersUI
@@ -226,7 +227,7 @@ namespace vendorOrdersUI
 		[STAThread]
 		static void Main(string[] args)
 		{
-			_fpreset();
+			try { _fpreset(); } catch (DllNotFoundException) { }	// a Windows floating-point reset
 			if (args.Length != 2) {
 				Application.Run(new Form1()); // display backup data
 			}
@@ -247,7 +248,7 @@ namespace vendorOrdersUI
 				string data = (string) who.Tag;
 
 				System.Diagnostics.Process process = new System.Diagnostics.Process();
-				System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo("iexplore.exe",data);
+				System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(data);	// the desktop's browser
 				process.StartInfo = startInfo;
 				process.Start();
 			}
