@@ -35,7 +35,7 @@ namespace vendorDebugger
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 
-		private SpaceTime.DataModel.SpaceTimeDataAdapterImpl dAdapt = null;
+		private SpaceTime.DataModel.SpaceTimeDataAdapter dAdapt = null;
 		private SpaceTimeMain.STMSession stmSession = null;
 
 		public Form1()
@@ -246,7 +246,7 @@ namespace vendorDebugger
 		[STAThread]
 		static void Main() 
 		{
-			_fpreset();
+			try { _fpreset(); } catch (DllNotFoundException) { }	// a Windows floating-point reset
 			Application.Run(new Form1());
 		}
 
@@ -274,7 +274,7 @@ namespace vendorDebugger
 		{
 			Ch.Elca.Iiop.IiopClientChannel iiopClientChannel = new Ch.Elca.Iiop.IiopClientChannel();
 			ChannelServices.RegisterChannel(iiopClientChannel);
-			dAdapt = (SpaceTime.DataModel.SpaceTimeDataAdapterImpl)
+			dAdapt = (SpaceTime.DataModel.SpaceTimeDataAdapter)
 				RemotingServices.Connect(typeof(SpaceTime.DataModel.SpaceTimeDataAdapter),
 				"iiop://localhost:8087/SpaceTimeDataModel");
 			stmSession = (SpaceTimeMain.STMSession)
@@ -375,7 +375,7 @@ namespace vendorDebugger
 			outputBox.Text = "Item id:\t" + item.Id + "\n";
 			outputBox.Text += "Label:\t" + item.Name + "\n";
 			string cType = "per item per hour";
-			if(item.CostType==Schema.ItemCostType.ON_PER_ITEM_BASIS)
+			if(item.CostType==1)	// on a per item basis
 				cType = "per item";
 			outputBox.Text += "Cost type:\t" + cType + "\n";
 			outputBox.Text += "Services:\t" + item.ServicesCount() + "\n";

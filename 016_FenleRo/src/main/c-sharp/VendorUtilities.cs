@@ -139,7 +139,8 @@ namespace SpaceTimeMain
 			uiStart.WorkingDirectory = "../lib/";
 			uiStart.FileName = "vendorOrdersUI.exe";
 			ProcessStarter.runWindowedApplicationSilent(uiStart, true);
-			ProcessStarter.bringProcessWindowToFront("vendorOrdersUI");
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)	// user32 window focus
+				ProcessStarter.bringProcessWindowToFront("vendorOrdersUI");
 		}
 
 		private static void startVendorOptimizer(string app)

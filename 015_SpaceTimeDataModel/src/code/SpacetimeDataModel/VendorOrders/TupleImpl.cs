@@ -5,6 +5,7 @@ namespace SpaceTime.DataModel.VendorOrders
 	/// <summary>
 	/// Summary description for Tuple.
 	/// </summary>
+	[Serializable()]
 	public class TupleImpl : SpaceTime.DataModel.VendorOrders.Tuple
 	{
 		public TupleImpl()
