@@ -68,8 +68,8 @@ namespace SpaceTime.Tests
 			SpaceTimeDataAdapterImpl ws = Load(NewRoot());
 			VendorsManagerImpl vm = (VendorsManagerImpl)ws.GetVendorsManager();
 			Assert.Equal(new string[] { "acme", "bestav" }, Sorted(vm.GetAllVendorIds()));
-			Assert.Equal("300", vm.GetCost("bestav", "coffee"));
-			Assert.Equal("250", vm.GetLowestCost("coffee"));
+			Assert.Equal("300", vm.GetCost("bestav", "continentalRegular"));
+			Assert.Equal("250", vm.GetLowestCost("continentalRegular"));
 			Assert.Single(((OrdersManagerImpl)ws.GetOrdersManager()).GetAllConfirmedOrderIds());
 			Assert.Equal(6250, ws.GetNodeById("grass").GetProperty("currentVendorsCost").MoneyValue);
 			Assert.Equal(50, ws.GetNodeById("grass").GetProperty("currentRoomsCost").MoneyValue);	// e1: one hour in r2 at 50

@@ -62,19 +62,19 @@ namespace SpaceTime.Tests
 			string root = Server.Parameters(Server.NewInstall(), "standAloneMode,true");
 			using (Server server = new Server(root, "USE_BACKUP=false TEST_ELICITOR=true", 18601))
 			{
-				Assert.True(WindowStarted("xmlRoomQuestionsDisplay ../temp/elicitorStrings.xml", 180));
+				Assert.True(WindowStarted("xmlRoomQuestionsDisplay ../temp/elicitorStrings.xml", 180), server.Output);
 				Assert.True(server.Exited(60));
 			}
 			using (Server server = new Server(root, "USE_BACKUP=false JUST_VENDOR_ELICITOR=true", 18603))
 			{
-				Assert.True(WindowStarted("xmlVendorQuestionDisplay ../temp/../temp/vendorQuestions.xml", 180));
+				Assert.True(WindowStarted("xmlVendorQuestionDisplay ../temp/../temp/vendorQuestions.xml", 180), server.Output);
 				Assert.True(server.Exited(60));
 			}
 			using (Server server = new Server(Server.NewInstall(), "USE_BACKUP=false", 8087))
 			{
 				server.WaitFor("STM Backend started", 60);
 				server.Session().runVendorOptimizer();
-				Assert.True(WindowStarted("vendorOrdersUI.exe", 180));
+				Assert.True(WindowStarted("vendorOrdersUI.exe", 180), server.Output);
 				Assert.Equal(0.0, server.Session().getScore());	// still serving
 				server.Session().signalExit();
 			}
@@ -129,7 +129,7 @@ namespace SpaceTime.Tests
 				Assert.Contains("[acme]", shown);
 				Assert.Contains("with label \"Best Audio\"", shown);
 				Assert.Contains("There are 2 orders.", shown);	// the sample's and the template's
-				Assert.Contains("Item:\tprojectorRental", shown);
+				Assert.Contains("Item:\tvideoProjector", shown);
 				server.Session().signalExit();
 			}
 		}
@@ -151,7 +151,7 @@ namespace SpaceTime.Tests
 			closer.Start();
 			Control template = debugger.Controls.Find("templateText", true)[0];
 			template.Text = "<orders><order><eventID>e1</eventID><service>av</service><itemCount>2</itemCount><vendorID>Best Audio</vendorID>"
-				+ "<itemID>projectorRental</itemID><cost>10000</cost><roomID>r2</roomID><startTime>1200003600</startTime><duration>3600</duration>"
+				+ "<itemID>videoProjector</itemID><cost>10000</cost><roomID>r2</roomID><startTime>1200003600</startTime><duration>3600</duration>"
 				+ "<orderID>ba-7</orderID></order></orders>";
 			Call(debugger, "button1_Click");
 			closer.Stop();

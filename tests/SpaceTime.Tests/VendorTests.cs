@@ -48,7 +48,7 @@ namespace SpaceTime.Tests
 				server.WaitFor("STM Backend started", 60);
 				Assert.Contains("running Vendor Optimization", Programs.Run("testVO.exe", "", Path.Combine(root, "bin"), null));
 				XmlDocument orders = Read(Path.Combine(root, "temp/voOrders.xml"));
-				Assert.Equal("projectorRental", orders.SelectSingleNode("/orders/order[vendorID='bestav']/itemID").InnerText);
+				Assert.Equal("videoProjector", orders.SelectSingleNode("/orders/order[vendorID='bestav']/itemID").InnerText);
 				Assert.Contains("resopt:", File.ReadAllText(Path.Combine(root, "temp/resourceOptimizerStats.txt")));
 				Assert.Contains("Utility of the 2 order changes", server.Output);
 				server.Session().signalExit();
@@ -65,12 +65,12 @@ namespace SpaceTime.Tests
 				OrdersManager orders = Model(server).GetOrdersManager();
 				VendorsManager vendors = Model(server).GetVendorsManager();
 				session.processVOP("<orders><order><eventID>e1</eventID><service>catering</service><itemCount>10</itemCount><vendorID>Acme Catering</vendorID>"
-					+ "<itemID>lunch</itemID><cost>12000</cost><roomID>r2</roomID><startTime>1200003600</startTime><duration>3600</duration><orderID>acme-2</orderID></order></orders>");
+					+ "<itemID>smallBuffetLunchRegular</itemID><cost>12000</cost><roomID>r2</roomID><startTime>1200003600</startTime><duration>3600</duration><orderID>acme-2</orderID></order></orders>");
 				Assert.Equal(2, orders.GetAllConfirmedOrderIds().Length);
 				Assert.Equal(2, vendors.GetAllVendorIds().Length);	// Acme Catering is acme
 
 				session.processVOP("<orders><order><eventID>e1</eventID><service>av</service><itemCount>1</itemCount><vendorID>Cheap Screens</vendorID>"
-					+ "<itemID>projectorRental</itemID><cost>4000</cost><roomID>r2</roomID><startTime>1200003600</startTime><duration>3600</duration><orderID>cs-1</orderID></order></orders>");
+					+ "<itemID>videoProjector</itemID><cost>4000</cost><roomID>r2</roomID><startTime>1200003600</startTime><duration>3600</duration><orderID>cs-1</orderID></order></orders>");
 				Assert.Equal(3, vendors.GetAllVendorIds().Length);	// an unknown vendor is added
 				Assert.Equal(3, orders.GetAllConfirmedOrderIds().Length);
 
@@ -92,13 +92,13 @@ namespace SpaceTime.Tests
 				server.WaitFor("STM Backend started", 60);
 				SpaceTimeMain.STMSession session = server.Session();
 				VendorsManager vendors = Model(server).GetVendorsManager();
-				Assert.Equal("5000", vendors.GetLowestCost("projectorRental"));
+				Assert.Equal("5000", vendors.GetLowestCost("videoProjector"));
 				session.runVendorOptimizerForOutput();
 				session.runVendorExtractor();
-				for (int i = 0; i < 50 && vendors.GetLowestCost("projectorRental") == "5000"; i++)
+				for (int i = 0; i < 50 && vendors.GetLowestCost("videoProjector") == "5000"; i++)
 					Thread.Sleep(100);
-				Assert.Equal("2500", vendors.GetLowestCost("projectorRental"));
-				Assert.Equal("2500", vendors.GetCost("bestav", "projectorRental"));
+				Assert.Equal("2500", vendors.GetLowestCost("videoProjector"));
+				Assert.Equal("2500", vendors.GetCost("bestav", "videoProjector"));
 				session.signalExit();
 			}
 		}

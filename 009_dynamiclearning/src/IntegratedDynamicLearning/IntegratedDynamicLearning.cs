@@ -20,23 +20,23 @@ namespace IntegratedDynamicLearning {
 	     try {
 		 BinnedPUD.defaultBinCount = (int) pst.GetProperty(lHp, typeof(int)).GetValue(ps, null);
 	     } catch (System.Exception) { }
-	     string fPVp = "fracPresentValue";
+	     string fPVp = "fracPresentValues";
 	     try {
-		 lowerThreshold = (double) pst.GetProperty(fPVp, typeof(int)).GetValue(ps, null);
+		 lowerThreshold = (double) pst.GetProperty(fPVp, typeof(double)).GetValue(ps, null);
 	     } catch (System.Exception) { }
-	     string fAVp = "fracAbsentValue";
+	     string fAVp = "fracAbsentValues";
 	     try {
-		 upperThreshold = 1 - (double) pst.GetProperty(fAVp, typeof(int)).GetValue(ps, null);
+		 upperThreshold = 1 - (double) pst.GetProperty(fAVp, typeof(double)).GetValue(ps, null);
 	     } catch (System.Exception) { }
 	     string wIVp = "weightInheritedValues";
 	     try {
-		 inheritWeight = (double) pst.GetProperty(wIVp, typeof(int)).GetValue(ps, null);
+		 inheritWeight = (double) pst.GetProperty(wIVp, typeof(double)).GetValue(ps, null);
 	     } catch (System.Exception) { }
 	     System.Type dra = typeof(DefaultRuleApplication);
 	     newDefaultRules = (dra.GetMethod("loadRules") != null);
 	     if (!newDefaultRules) {
-		 string roomPath = adapt.WorkingPath + "\\db\\room.rul";
-		 string eventPath = adapt.WorkingPath + "\\db\\event.rul";
+		 string roomPath = adapt.WorkingPath + "/db/room.rul";
+		 string eventPath = adapt.WorkingPath + "/db/event.rul";
 		 DynamicLearning.RuleList rl = DynamicLearning.RuleList.readRuleList(roomPath, ws);
 		 if (rl != null) {
 		     ws.ruleLists.Add("room", rl);
@@ -123,6 +123,7 @@ namespace IntegratedDynamicLearning {
 	 IntegratedDynamicLearning dl = new IntegratedDynamicLearning(wsi);
 
 	 dl.learnInitialPUDs();
+	 System.Environment.Exit(0);	// the model's update threads would keep the process alive
      }
  }
 }

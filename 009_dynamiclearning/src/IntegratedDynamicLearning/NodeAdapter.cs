@@ -14,7 +14,7 @@ namespace IntegratedDynamicLearning {
      public NodeAdapter(WorldStateAdapter ws, SpaceTimeNode stn) {
 	 this.stn = stn;
 
-	 if (stn.Parent.Name != null) {
+	 if (stn.Parent != null && stn.Parent.Name != null) {
 	     string parName = stn.Parent.Name;
 	     Node n = (Node) (ws.nodes[parName]);
 	     if (n == null) {

@@ -247,7 +247,7 @@ namespace DynamicLearning {
 	 WorldStateImpl ws = (WorldStateImpl)WorldStateImpl.readWorldstate(config.DocumentElement);
 	 BinnedPUD pub = BinnedPUD.createFixedCountBins(1, 10, 3);
 	 System.Console.Error.WriteLine("BIN: " + pub.toXml().OuterXml);
-	 int updates = (args.Length > 1) ? int.Parse(args[1]) : 1;
+	 int updates = (args.Length > 2) ? int.Parse(args[1]) : 1;
 	 while (updates > 0) {
 	     DynamicLearning dl = new DynamicLearning(ws, new TrivialSmoother());
 	     dl.registerListener(ws);
@@ -255,7 +255,7 @@ namespace DynamicLearning {
 	     ws.flushUpdates(dl);
 	     updates--;
 	 }
-	 ws.doc.Save(args[2]);
+	 ws.doc.Save(args[args.Length - 1]);
      }
  }
 }

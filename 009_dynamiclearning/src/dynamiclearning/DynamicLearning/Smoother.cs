@@ -1,5 +1,4 @@
 using SpaceTime.DataModel;
-using System.Defaults.Rules.Data;
 
 namespace DynamicLearning
 {

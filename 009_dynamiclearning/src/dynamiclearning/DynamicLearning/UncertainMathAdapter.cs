@@ -1,6 +1,5 @@
 using System.Collections;
 using SpaceTime.DataModel;
-using System.Defaults.Rules.Data;
 
 namespace DynamicLearning
 {

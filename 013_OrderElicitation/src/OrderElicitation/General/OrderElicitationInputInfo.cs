@@ -1,4 +1,3 @@
-using SpaceTimeDataModel;
 namespace OrderElicitation
 {
     public enum YesNoMaybeSometimesUnknown

@@ -298,6 +298,11 @@ namespace OrderElicitation
                 }
 
                 questionText.AppendChild(doc.CreateTextNode("."));
+
+                XmlElement newAnswer = doc.CreateElement("a");
+                newAnswer.SetAttribute("answerTypeRef", "cost");
+
+                question.AppendChild(newAnswer);
                 question.SetAttribute("score", score.ToString());
 
                 return question;
@@ -344,6 +349,10 @@ namespace OrderElicitation
                 OrderElicitationUtils.appendItemDisplay(anItem, questionText, doc);
             }
 
+            XmlElement newAnswer = doc.CreateElement("a");
+            newAnswer.SetAttribute("answerTypeRef", "cost");
+
+            question.AppendChild(newAnswer);
             question.SetAttribute("score", score.ToString());
 
             return question;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using FTGlobals;
 
 namespace OrderElicitation
 {
@@ -117,6 +116,7 @@ namespace OrderElicitation
                     slope = thisSlope;
                 }
             }
+            newPlf.addPoint(inputFn.getX(inputFn.Size-1), inputFn.getY(inputFn.Size-1));
             return newPlf;
         }
 

@@ -192,6 +192,7 @@ namespace OrderElicitation.XmlAdapter
 			XmlElement itemEl = (XmlElement)
 				vendorEl.SelectSingleNode(expr);
 			expr = "cost";
+			if(itemEl == null) { return "indefinite"; }	// the vendor lists no such item
 			ret = itemEl.SelectSingleNode(expr).InnerText;
 			costs[getCostKey(vendorName, itemName)] = ret;
 			return ret;
