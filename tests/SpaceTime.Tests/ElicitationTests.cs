@@ -68,7 +68,7 @@ namespace SpaceTime.Tests
 		public void SearchElicitorWithoutAnotherElicitorsListGivesAnEmptyQuestionList()
 		{
 			string root = Server.Parameters(Server.NewInstall(), "heuristicElicitor,false auxiliaryElicitor,false");
-			using (Server server = new Server(root, "USE_BACKUP=false TEST_ELICITOR=true IIOP_PORT=18001 DOTNET_PORT=18002", 8087))
+			using (Server server = new Server(root, "USE_BACKUP=false TEST_ELICITOR=true", 18001))
 			{
 				Assert.Contains("Search elicitor requires heuristic or auxiliary elicitor's output", server.WaitFor("Time to quit", 120));
 				Assert.True(server.Exited(60));

@@ -70,10 +70,10 @@ namespace SpaceTime.Tests
 				Assert.True(WindowStarted("xmlVendorQuestionDisplay ../temp/../temp/vendorQuestions.xml", 180), server.Output);
 				Assert.True(server.Exited(60));
 			}
-			using (Server server = new Server(Server.NewInstall(), "USE_BACKUP=false", 8087))
+			using (Server server = new Server(Server.NewInstall(), "USE_BACKUP=false", 18605))
 			{
 				server.WaitFor("STM Backend started", 60);
-				server.Session().runVendorOptimizer();
+				server.Session().runVendorOptimizer();	// the window looks for a server at 8087: it may show its sample
 				Assert.True(WindowStarted("vendorOrdersUI.exe", 180), server.Output);
 				Assert.Equal(0.0, server.Session().getScore());	// still serving
 				server.Session().signalExit();

@@ -55,6 +55,7 @@ namespace SpaceTime.Tests
 			Root = root;
 			Port = port;
 			string ports = port == 8087 ? "" : " IIOP_PORT=" + port + " DOTNET_PORT=" + (port + 1);	// 8087 is the server's default
+			WaitForFreePort(port);
 			ProcessStartInfo psi = new ProcessStartInfo("mono", Path.Combine(root, "bin/SpaceTimeMain.exe") + ports + " " + options);
 			psi.WorkingDirectory = root;
 			psi.UseShellExecute = false;
@@ -63,6 +64,26 @@ namespace SpaceTime.Tests
 			process = Process.Start(psi);
 			process.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e) { lock (output) { output.AppendLine(e.Data); } };
 			process.BeginOutputReadLine();
+		}
+
+		// the port a server closed its connections on stays taken for up to a minute (TIME_WAIT): wait for it
+		static void WaitForFreePort(int port)
+		{
+			string local = ":" + port.ToString("X4") + " ";
+			for (int i = 0; i < 900; i++)
+			{
+				string sockets = File.ReadAllText("/proc/net/tcp") + File.ReadAllText("/proc/net/tcp6");
+				bool taken = false;
+				foreach (string line in sockets.Split('\n'))
+				{
+					string[] fields = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					if (fields.Length > 1 && (fields[1] + " ").EndsWith(local))
+						taken = true;
+				}
+				if (!taken)
+					return;
+				Thread.Sleep(100);
+			}
 		}
 
 		public string Output

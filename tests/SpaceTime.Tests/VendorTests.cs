@@ -43,7 +43,7 @@ namespace SpaceTime.Tests
 		public void TestVoShowsTheOrdersOfTheVendorOptimizer()
 		{
 			string root = Server.NewInstall();
-			using (Server server = new Server(root, "USE_BACKUP=false IIOP_PORT=8087 DOTNET_PORT=18406", 8087))
+			using (Server server = new Server(root, "USE_BACKUP=false", 8087))
 			{
 				server.WaitFor("STM Backend started", 60);
 				Assert.Contains("running Vendor Optimization", Programs.Run("testVO.exe", "", Path.Combine(root, "bin"), null));
