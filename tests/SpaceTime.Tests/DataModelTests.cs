@@ -25,14 +25,6 @@ namespace SpaceTime.Tests
 			return SpaceTimeDataAdapterImpl.LoadStatic(Path.Combine(root, "db/worldstate.stp"), root);
 		}
 
-		static XmlDocument Read(string file)
-		{
-			XmlDocument doc = new XmlDocument();
-			doc.XmlResolver = null;
-			doc.Load(file);
-			return doc;
-		}
-
 		[Fact]
 		public void LoadsQueriesAndSavesTheWorldState()
 		{
@@ -46,8 +38,8 @@ namespace SpaceTime.Tests
 
 			ws.SaveToFile(Path.Combine(root, "plain.stp"), false, false);
 			ws.SaveInheritedStpToFile(Path.Combine(root, "inherited.stp"), false, false);
-			Assert.Null(Read(Path.Combine(root, "plain.stp")).SelectSingleNode("//node[@id='r1']/p[@type='start']"));
-			Assert.Equal("1200000000", Read(Path.Combine(root, "inherited.stp")).SelectSingleNode("//node[@id='r1']/p[@type='start']").InnerText);
+			Assert.Null(Programs.ReadXml(Path.Combine(root, "plain.stp")).SelectSingleNode("//node[@id='r1']/p[@type='start']"));
+			Assert.Equal("1200000000", Programs.ReadXml(Path.Combine(root, "inherited.stp")).SelectSingleNode("//node[@id='r1']/p[@type='start']").InnerText);
 			Assert.Equal(3, Load(root).GetRooms().Count());
 		}
 
@@ -84,7 +76,7 @@ namespace SpaceTime.Tests
 			ws.SaveBackup();
 			Assert.True(File.Exists(Path.Combine(root, "save/worldstate.stp")));
 			Assert.True(File.Exists(Path.Combine(root, "save/simpleOrders.ord")));
-			Assert.Equal("99", Read(Path.Combine(root, "save/worldstate.stp")).SelectSingleNode("//node[@id='r1']/p[@type='capacity']").InnerText);
+			Assert.Equal("99", Programs.ReadXml(Path.Combine(root, "save/worldstate.stp")).SelectSingleNode("//node[@id='r1']/p[@type='capacity']").InnerText);
 
 			// LoadBackup starts the model's never-ending threads: run it in a domain of its own, then unload that
 			AppDomain domain = AppDomain.CreateDomain("backup", null, AppDomain.CurrentDomain.SetupInformation);
@@ -129,7 +121,7 @@ namespace SpaceTime.Tests
 			string root = NewRoot();
 			Programs.Run("SpaceTimeDataModel.exe", "", Path.Combine(root, "bin"), null);
 			Assert.True(File.Exists(Path.Combine(root, "save/simpleOrders.ord")));
-			Assert.Equal("acme", Read(Path.Combine(root, "save/simpleOrders.ord")).SelectSingleNode("//order/vendorID").InnerText);
+			Assert.Equal("acme", Programs.ReadXml(Path.Combine(root, "save/simpleOrders.ord")).SelectSingleNode("//order/vendorID").InnerText);
 		}
 
 		[Fact]

@@ -10,17 +10,7 @@ namespace SpaceTime.Tests
 	{
 		static XmlDocument Questions(string root)
 		{
-			XmlDocument doc = new XmlDocument();
-			doc.Load(Path.Combine(root, "temp/elicitorStrings.xml"));
-			return doc;
-		}
-
-		static bool WaitForFile(string file, int seconds)
-		{
-			for (int i = 0; i < seconds * 10 && !File.Exists(file); i++)
-				Thread.Sleep(100);
-			Thread.Sleep(500);
-			return File.Exists(file);
+			return Programs.ReadXml(Path.Combine(root, "temp/elicitorStrings.xml"));
 		}
 
 		[Fact]
@@ -45,7 +35,7 @@ namespace SpaceTime.Tests
 				server.WaitFor("STM Backend started", 60);
 				SpaceTimeMain.STMSession session = server.Session();
 				session.runElicitation();
-				Assert.True(WaitForFile(Path.Combine(server.Root, "temp/elicitorStrings.xml"), 120));
+				Assert.True(Programs.WaitForFile(Path.Combine(server.Root, "temp/elicitorStrings.xml"), 120));
 				Assert.NotNull(Questions(server.Root).SelectSingleNode("/todolist/todo[location='r2']"));
 
 				File.Delete(Path.Combine(server.Root, "temp/elicitorStrings.xml"));

@@ -8,20 +8,13 @@ namespace SpaceTime.Tests
 {
 	public class LearningTests
 	{
-		static XmlDocument Read(string file)
-		{
-			XmlDocument doc = new XmlDocument();
-			doc.XmlResolver = null;
-			doc.Load(file);
-			return doc;
-		}
 
 		[Fact]
 		public void DynamicLearningWritesLearnedPudsForTheRoomTree()
 		{
 			string dir = Programs.NewFolder();
 			Programs.Run("DynamicLearning.exe", Path.Combine(Programs.Here, "db/worldstate.stp") + " learned.stp", dir, null);	// no round count
-			XmlDocument learned = Read(Path.Combine(dir, "learned.stp"));
+			XmlDocument learned = Programs.ReadXml(Path.Combine(dir, "learned.stp"));
 			XmlNodeList pieces = learned.SelectNodes("//node[@id='room']/p[@type='capacity']/pud/piece");
 			double total = 0;
 			foreach (XmlElement piece in pieces)
@@ -69,10 +62,10 @@ namespace SpaceTime.Tests
 			string dir = Programs.NewFolder();
 			Programs.Run("OrderElicitation.exe", Path.Combine(Programs.Here, "db/vendors.ord") + " " + Path.Combine(Programs.Here, "db/resourceFn.ord")
 				+ " vendorQuestions.xml serviceQuestions.xml", dir, null);
-			XmlDocument vendorQuestions = Read(Path.Combine(dir, "vendorQuestions.xml"));
+			XmlDocument vendorQuestions = Programs.ReadXml(Path.Combine(dir, "vendorQuestions.xml"));
 			Assert.Contains("Best Audio", vendorQuestions.SelectSingleNode("/qanda/q/questionText").InnerText);
 			Assert.Empty(vendorQuestions.SelectNodes("/qanda/q[not(a)]"));	// every question has its answer
-			XmlDocument serviceQuestions = Read(Path.Combine(dir, "serviceQuestions.xml"));
+			XmlDocument serviceQuestions = Programs.ReadXml(Path.Combine(dir, "serviceQuestions.xml"));
 			Assert.Equal("Does avItem support service catering?", serviceQuestions.SelectSingleNode("/qanda/q/questionText").InnerText);
 			new STEGUI.ServiceTypeElicitorGUI().load(Path.Combine(dir, "serviceQuestions.xml"));
 		}
@@ -84,8 +77,8 @@ namespace SpaceTime.Tests
 			File.WriteAllText(Path.Combine(dir, "vendors.xml"), File.ReadAllText(Path.Combine(Programs.Here, "db/vendors.ord")).Replace(
 				"</vendorsList>", "<vendor><id>idle</id><label>Idle Inc</label><items /></vendor></vendorsList>"));
 			Programs.Run("OrderElicitation.exe", "vendors.xml " + Path.Combine(Programs.Here, "db/resourceFn.ord") + " v.xml s.xml", dir, null);
-			Assert.NotEmpty(Read(Path.Combine(dir, "v.xml")).SelectNodes("/qanda/q"));
-			Assert.NotEmpty(Read(Path.Combine(dir, "s.xml")).SelectNodes("/qanda/q"));
+			Assert.NotEmpty(Programs.ReadXml(Path.Combine(dir, "v.xml")).SelectNodes("/qanda/q"));
+			Assert.NotEmpty(Programs.ReadXml(Path.Combine(dir, "s.xml")).SelectNodes("/qanda/q"));
 		}
 	}
 }

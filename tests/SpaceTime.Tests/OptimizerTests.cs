@@ -9,26 +9,11 @@ namespace SpaceTime.Tests
 {
 	public class OptimizerTests
 	{
-		static XmlDocument Read(string file)
-		{
-			XmlDocument doc = new XmlDocument();
-			doc.XmlResolver = null;
-			doc.Load(file);
-			return doc;
-		}
 
 		static void WorldState(string root, string from, string to)
 		{
 			string file = Path.Combine(root, "db/worldstate.stp");
 			File.WriteAllText(file, File.ReadAllText(file).Replace(from, to));
-		}
-
-		static bool WaitForFile(string file, int seconds)
-		{
-			for (int i = 0; i < seconds * 10 && !File.Exists(file); i++)
-				Thread.Sleep(100);
-			Thread.Sleep(500);
-			return File.Exists(file);
 		}
 
 		[Fact]
@@ -43,14 +28,14 @@ namespace SpaceTime.Tests
 				Assert.Equal(2.0, session.getScore());
 
 				session.commitWorldstate();
-				Assert.True(WaitForFile(Path.Combine(server.Root, "ba/Planner Schedule Changes-0000.brf"), 60));
-				Assert.Equal("r1", Read(Path.Combine(server.Root, "db/worldstate.stp")).SelectSingleNode("//node[@id='e2']/edge[@type='assignTo']/@to").Value);
+				Assert.True(Programs.WaitForFile(Path.Combine(server.Root, "ba/Planner Schedule Changes-0000.brf"), 60));
+				Assert.Equal("r1", Programs.ReadXml(Path.Combine(server.Root, "db/worldstate.stp")).SelectSingleNode("//node[@id='e2']/edge[@type='assignTo']/@to").Value);
 				Assert.Contains("r1, Lecture", File.ReadAllText(Path.Combine(server.Root, "Desktop/Schedule Changes/Planner Schedule Changes-0000.txt")));
 				Assert.True(File.Exists(Path.Combine(server.Root, "backup/oldworldstate-0000.stp")));
 				Assert.True(File.Exists(Path.Combine(server.Root, "db/vendors.ord")));
 
 				session.commitWorldstate();
-				Assert.True(WaitForFile(Path.Combine(server.Root, "ba/Planner Schedule Changes-0001.brf"), 60));
+				Assert.True(Programs.WaitForFile(Path.Combine(server.Root, "ba/Planner Schedule Changes-0001.brf"), 60));
 				Assert.True(File.Exists(Path.Combine(server.Root, "backup/vendors-0001.ord")));
 				session.signalExit();
 			}
@@ -109,7 +94,7 @@ namespace SpaceTime.Tests
 				server.WaitFor("STM Backend started", 60);
 				SpaceTimeMain.STMSession session = server.Session();
 				session.runOptimizer(false);
-				Assert.NotNull(Read(Path.Combine(root, "temp/talnoTixRequesterOut.stp")).SelectSingleNode("/requests/request[@eventID='e3']"));
+				Assert.NotNull(Programs.ReadXml(Path.Combine(root, "temp/talnoTixRequesterOut.stp")).SelectSingleNode("/requests/request[@eventID='e3']"));
 				SpaceTimeDataAdapter model = (SpaceTimeDataAdapter)System.Runtime.Remoting.RemotingServices.Connect(typeof(SpaceTimeDataAdapter),
 					"iiop://localhost:" + server.Port + "/SpaceTimeDataModel");
 				RoomRequestor requestor = model.GetRoomRequestor();
@@ -118,8 +103,8 @@ namespace SpaceTime.Tests
 				File.Delete(Path.Combine(root, "temp/whatIfWorld.stp"));
 				requestor.SubmitRoomReservation(new RoomReservationImpl(1200000000, 1200090000, "r9",
 					new string[] { "classroomCapacity" }, new double[] { 120 }));
-				Assert.True(WaitForFile(Path.Combine(root, "temp/whatIfWorld.stp"), 60));	// Notify runs the what-if again
-				Assert.Equal("120", Read(Path.Combine(root, "temp/whatIfWorld.stp")).SelectSingleNode("//node[@id='r9']/p[@type='classroomCapacity']").InnerText);
+				Assert.True(Programs.WaitForFile(Path.Combine(root, "temp/whatIfWorld.stp"), 60));	// Notify runs the what-if again
+				Assert.Equal("120", Programs.ReadXml(Path.Combine(root, "temp/whatIfWorld.stp")).SelectSingleNode("//node[@id='r9']/p[@type='classroomCapacity']").InnerText);
 				Assert.Empty(requestor.GetRoomRequests());
 				session.signalExit();
 			}

@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
+using System.Xml;
 
 namespace SpaceTime.Tests
 {
@@ -14,6 +16,22 @@ namespace SpaceTime.Tests
 			string dir = Path.Combine(Path.GetTempPath(), "st-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			return dir;
+		}
+
+		public static XmlDocument ReadXml(string file)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.XmlResolver = null;
+			doc.Load(file);
+			return doc;
+		}
+
+		public static bool WaitForFile(string file, int seconds)
+		{
+			for (int i = 0; i < seconds * 10 && !File.Exists(file); i++)
+				Thread.Sleep(100);
+			Thread.Sleep(500);
+			return File.Exists(file);
 		}
 
 		public static string Run(string exe, string args, string workDir, string input)

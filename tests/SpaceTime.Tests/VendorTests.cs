@@ -12,12 +12,6 @@ namespace SpaceTime.Tests
 	[Collection("default port")]
 	public class VendorTests
 	{
-		static XmlDocument Read(string file)
-		{
-			XmlDocument doc = new XmlDocument();
-			doc.Load(file);
-			return doc;
-		}
 
 		static SpaceTimeDataAdapter Model(Server server)
 		{
@@ -31,7 +25,7 @@ namespace SpaceTime.Tests
 			using (Server server = new Server("USE_BACKUP=false JUST_VENDOR_ELICITOR=true"))
 			{
 				Assert.True(server.Exited(60));
-				XmlDocument questions = Read(Path.Combine(server.Root, "temp/vendorQuestions.xml"));
+				XmlDocument questions = Programs.ReadXml(Path.Combine(server.Root, "temp/vendorQuestions.xml"));
 				// lunch has no known cost at Best Audio; projectors are of unknown availability at Acme
 				Assert.Equal("Find out the cost of ordering Lunch from Best Audio.", questions.SelectSingleNode("/questions/question/text").InnerText);
 				Assert.NotNull(questions.SelectSingleNode("/questions/question[vendorID='acme']"));
@@ -47,7 +41,7 @@ namespace SpaceTime.Tests
 			{
 				server.WaitFor("STM Backend started", 60);
 				Assert.Contains("running Vendor Optimization", Programs.Run("testVO.exe", "", Path.Combine(root, "bin"), null));
-				XmlDocument orders = Read(Path.Combine(root, "temp/voOrders.xml"));
+				XmlDocument orders = Programs.ReadXml(Path.Combine(root, "temp/voOrders.xml"));
 				Assert.Equal("videoProjector", orders.SelectSingleNode("/orders/order[vendorID='bestav']/itemID").InnerText);
 				Assert.Contains("resopt:", File.ReadAllText(Path.Combine(root, "temp/resourceOptimizerStats.txt")));
 				Assert.Contains("Utility of the 2 order changes", server.Output);
