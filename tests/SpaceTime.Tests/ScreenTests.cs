@@ -6,8 +6,6 @@ using Xunit;
 
 namespace SpaceTime.Tests
 {
-	// The screens connect to the server at its default port 8087
-	[Collection("default port")]
 	public class ScreenTests
 	{
 		// every text a window shows
@@ -36,7 +34,7 @@ namespace SpaceTime.Tests
 			form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 		}
 
-		// waits for the server to start vendorOrdersUI.exe with these arguments, then closes it
+		// waits for the server to start vendorOrdersUI.exe with these arguments, lets it open, then closes it
 		static bool WindowStarted(string arguments, int seconds)
 		{
 			for (int i = 0; i < seconds * 10; i++)
@@ -47,7 +45,8 @@ namespace SpaceTime.Tests
 					try { commandLine = File.ReadAllText(Path.Combine(dir, "cmdline")).Replace('\0', ' '); } catch { }
 					if (commandLine.Contains("vendorOrdersUI.exe") && commandLine.Contains(arguments))
 					{
-						System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(dir))).Kill();
+						System.Threading.Thread.Sleep(2000);
+						try { System.Diagnostics.Process.GetProcessById(int.Parse(Path.GetFileName(dir))).Kill(); } catch { }
 						return true;
 					}
 				}
@@ -63,12 +62,12 @@ namespace SpaceTime.Tests
 			using (Server server = new Server(root, "USE_BACKUP=false TEST_ELICITOR=true", 18601))
 			{
 				Assert.True(WindowStarted("xmlRoomQuestionsDisplay ../temp/elicitorStrings.xml", 180), server.Output);
-				Assert.True(server.Exited(60));
+				Assert.True(server.Exited(60), server.Output);
 			}
 			using (Server server = new Server(root, "USE_BACKUP=false JUST_VENDOR_ELICITOR=true", 18603))
 			{
 				Assert.True(WindowStarted("xmlVendorQuestionDisplay ../temp/../temp/vendorQuestions.xml", 180), server.Output);
-				Assert.True(server.Exited(60));
+				Assert.True(server.Exited(60), server.Output);
 			}
 			using (Server server = new Server(Server.NewInstall(), "USE_BACKUP=false", 18605))
 			{

@@ -19,7 +19,7 @@ namespace SpaceTime.Tests
 		Process process;
 		StringBuilder output = new StringBuilder();
 
-		// an install tree: the programs in bin/, the stand-ins in lib/, the elicitors in elicitor/, the sample data in db/
+		// an install tree: the programs in bin/, the stand-ins and vendorOrdersUI in lib/, the elicitors in elicitor/, the sample data in db/
 		public static string NewInstall()
 		{
 			string root = DataModelTests.NewRoot();
@@ -27,7 +27,7 @@ namespace SpaceTime.Tests
 			foreach (string f in Directory.GetFiles(Programs.Here))
 				if (f.EndsWith(".exe") || f.EndsWith(".dll"))
 					File.Copy(f, Path.Combine(root, "bin", Path.GetFileName(f)));
-			foreach (string exe in new string[] { "lib/Opt.exe", "lib/resopt.exe", "elicitor/Elicitor.exe", "elicitor/SearchElicitor.exe" })
+			foreach (string exe in new string[] { "lib/Opt.exe", "lib/resopt.exe", "lib/vendorOrdersUI.exe", "elicitor/Elicitor.exe", "elicitor/SearchElicitor.exe" })
 			{
 				File.Copy(Path.Combine(Programs.Here, Path.GetFileName(exe)), Path.Combine(root, exe));
 				Programs.Run("/bin/chmod", "+x " + Path.Combine(root, exe), root, null, false);
@@ -101,7 +101,10 @@ namespace SpaceTime.Tests
 
 		public bool Exited(int seconds)
 		{
-			return process.WaitForExit(seconds * 1000);
+			bool exited = process.WaitForExit(seconds * 1000);
+			if (exited)
+				process.WaitForExit();	// and its output read to the end
+			return exited;
 		}
 
 		public SpaceTimeMain.STMSession Session()

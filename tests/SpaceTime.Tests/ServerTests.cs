@@ -5,8 +5,6 @@ using Xunit;
 
 namespace SpaceTime.Tests
 {
-	// st_quit and testVO reach the server at its default port 8087: their tests take turns
-	[Collection("default port")]
 	public class ServerTests
 	{
 		[Fact]

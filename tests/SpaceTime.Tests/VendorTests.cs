@@ -9,7 +9,6 @@ using Xunit;
 
 namespace SpaceTime.Tests
 {
-	[Collection("default port")]
 	public class VendorTests
 	{
 
