@@ -3,10 +3,12 @@
 // .NET Remoting's own TCP channel, on loopback, with object references published as localhost.
 using System;
 using System.Collections;
+using System.Reflection;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Serialization.Formatters;
+using System.Threading;
 
 namespace Ch.Elca.Iiop
 {
@@ -14,6 +16,21 @@ namespace Ch.Elca.Iiop
 	{
 		public IiopChannel(int port) : base(Properties(port), null, FullFilter())
 		{
+			AppDomain.CurrentDomain.ProcessExit += StopChannels;
+		}
+
+		// Mono's Environment.Exit hangs while it suspends remoting threads that wait for calls on the pool all TCP channels
+		// share (concurrent calls leave several): stop every channel, which aborts them, and wait until they have ended
+		private static void StopChannels(object sender, EventArgs e)
+		{
+			object pool = typeof(TcpChannel).Assembly.GetType("System.Runtime.Remoting.Channels.RemotingThreadPool")
+				.GetField("sharedPool", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			ArrayList threads = pool == null ? new ArrayList()
+				: new ArrayList((ArrayList)pool.GetType().GetField("runningThreads", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pool));
+			foreach (IChannel channel in ChannelServices.RegisteredChannels)
+				ChannelServices.UnregisterChannel(channel);
+			foreach (Thread thread in threads)
+				thread.Join();
 		}
 
 		IMessageSink IChannelSender.CreateMessageSink(string url, object remoteChannelData, out string objectURI)

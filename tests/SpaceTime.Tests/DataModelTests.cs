@@ -119,6 +119,7 @@ namespace SpaceTime.Tests
 		public void ExtractorStartsFromTheDataModelAssemblyAndSaves()
 		{
 			string root = NewRoot();
+			Directory.Delete(Path.Combine(root, "save"));	// a new install tree has none
 			Programs.Run("SpaceTimeDataModel.exe", "", Path.Combine(root, "bin"), null);
 			Assert.True(File.Exists(Path.Combine(root, "save/simpleOrders.ord")));
 			Assert.Equal("acme", Programs.ReadXml(Path.Combine(root, "save/simpleOrders.ord")).SelectSingleNode("//order/vendorID").InnerText);

@@ -25,15 +25,28 @@ namespace SpaceTime.Tests
 		}
 
 		[Fact]
-		public void IntegratedDynamicLearningLearnsOnTheModel()
+		public void IntegratedDynamicLearningLearnsFromTheLeavesValuesOnTheModel()
 		{
 			string root = DataModelTests.NewRoot();
-			SpaceTime.DataModel.SpaceTimeDataAdapterImpl model = SpaceTime.DataModel.SpaceTimeDataAdapterImpl.LoadStatic(Path.Combine(root, "db/worldstate.stp"), root);
+			string file = Path.Combine(root, "db/worldstate.stp");
+			// r1, r2, r3 have capacity 20, 30 and 40; the room node has none
+			File.WriteAllText(file, File.ReadAllText(file).Replace("<p type=\"capacity\">30</p>", "<p type=\"capacity\">20</p>")
+				.Replace("<p type=\"capacity\"><pud><piece prob=\"0.7\" low=\"10\" high=\"19\" /><piece prob=\"0.2\" low=\"20\" high=\"29\" /><piece prob=\"0.1\" low=\"30\" high=\"40\" /></pud></p>", "<p type=\"capacity\">30</p>")
+				.Replace("<p type=\"capacity\">unknown</p>", "<p type=\"capacity\">40</p>"));
+			// the steps of its Main
+			SpaceTime.DataModel.SpaceTimeDataAdapter model = SpaceTime.DataModel.SpaceTimeDataAdapterImpl.LoadXml(Programs.ReadXml(file).OuterXml);
 			IntegratedDynamicLearning.WorldStateAdapter world = new IntegratedDynamicLearning.WorldStateAdapter(model);
 			Assert.Equal(2, world.roots.Count);	// the room and request trees
-			Assert.Equal(7, world.nodes.Count);
-			new IntegratedDynamicLearning.IntegratedDynamicLearning(world).learnInitialPUDs();
-			Assert.DoesNotContain("Exception", Programs.Run("IntegratedDynamicLearning.exe", Path.Combine(Programs.Here, "db/worldstate.stp"), root, null));
+			IntegratedDynamicLearning.IntegratedDynamicLearning learning = new IntegratedDynamicLearning.IntegratedDynamicLearning(world);
+			learning.learnInitialPUDs();
+			SpaceTime.DataModel.UncertaintyDistributionData capacity = learning.getLearnedPUD(model.GetNodeById("room"), "capacity");
+			Assert.True(capacity.Size() > 1);
+			for (int i = 0; i < capacity.Size(); i++)
+			{
+				Assert.InRange(int.Parse(capacity.GetItem(i).Low), 20, 40);
+				Assert.InRange(int.Parse(capacity.GetItem(i).High), 20, 40);
+			}
+			Assert.DoesNotContain("Exception", Programs.Run("IntegratedDynamicLearning.exe", file, root, null));
 		}
 
 		[Fact]

@@ -47,16 +47,42 @@ namespace SpaceTime.Tests
 			using (Server server = new Server(Server.Parameters(Server.NewInstall(), "optTime,60.0"), "USE_BACKUP=false", 18301))
 			{
 				server.WaitFor("STM Backend started", 60);
-				SpaceTimeMain.STMSession session = server.Session();
 				DateTime start = DateTime.Now;
-				Thread optimizing = new Thread(delegate() { session.runOptimizer(false); });
-				optimizing.Start();
+				// a client in a domain of its own: its connections end with the domain, as a client program's end with it
+				AppDomain domain = AppDomain.CreateDomain("client", null, AppDomain.CurrentDomain.SetupInformation);
+				OptimizerClient client = (OptimizerClient)domain.CreateInstanceAndUnwrap(typeof(OptimizerClient).Assembly.FullName, typeof(OptimizerClient).FullName);
+				client.Run(server.Port);
 				server.WaitFor("Starting what if scenario on Optimizer.", 30);
-				session.stopOptimizer();
-				Assert.True(optimizing.Join(30000));
+				Assert.True(client.Stop());
 				Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(40));
 				Assert.Contains("Optimizer terminated by user.", server.Output);
-				Assert.True(session.getScore() >= 0);	// still serving; whether the run left a result depends on when it ended
+				client.Exit();
+				AppDomain.Unload(domain);
+				Assert.True(server.Exited(30), server.Output);
+			}
+		}
+
+		public class OptimizerClient : MarshalByRefObject
+		{
+			SpaceTimeMain.STMSession session;
+			Thread optimizing;
+
+			public void Run(int port)
+			{
+				session = Server.Session(port);
+				optimizing = new Thread(delegate() { session.runOptimizer(false); });
+				optimizing.Start();
+			}
+
+			// the run ends, and the server still serves; whether the run left a result depends on when it ended
+			public bool Stop()
+			{
+				session.stopOptimizer();
+				return optimizing.Join(30000) && session.getScore() >= 0;
+			}
+
+			public void Exit()
+			{
 				session.signalExit();
 			}
 		}

@@ -108,6 +108,7 @@ namespace SpaceTime.Tests
 				string shown = InOwnDomain(ListOrderChanges);
 				Assert.Contains("Recommended Vendor Order Changes", shown);
 				Assert.Contains("Modify the vendor order for Coffee break from Acme Catering.", shown);
+				Assert.Contains("Increase the number ordered by 5.", shown);	// 25 coffee breaks ordered, 30 pre-ordered
 				Assert.Contains("Add a vendor order for Projector", shown);
 				server.Session().signalExit();
 			}

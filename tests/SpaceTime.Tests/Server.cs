@@ -109,13 +109,18 @@ namespace SpaceTime.Tests
 
 		public SpaceTimeMain.STMSession Session()
 		{
+			return Session(Port);
+		}
+
+		public static SpaceTimeMain.STMSession Session(int port)
+		{
 			lock (typeof(Server))
 			{
 				if (!channelRegistered)
 					ChannelServices.RegisterChannel(new Ch.Elca.Iiop.IiopClientChannel());
 				channelRegistered = true;
 			}
-			return (SpaceTimeMain.STMSession)RemotingServices.Connect(typeof(SpaceTimeMain.STMSession), "iiop://localhost:" + Port + "/SpaceTimeSession");
+			return (SpaceTimeMain.STMSession)RemotingServices.Connect(typeof(SpaceTimeMain.STMSession), "iiop://localhost:" + port + "/SpaceTimeSession");
 		}
 
 		public void Dispose()

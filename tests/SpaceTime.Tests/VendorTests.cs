@@ -27,7 +27,7 @@ namespace SpaceTime.Tests
 				XmlDocument questions = Programs.ReadXml(Path.Combine(server.Root, "temp/vendorQuestions.xml"));
 				// lunch has no known cost at Best Audio; projectors are of unknown availability at Acme
 				Assert.Equal("Find out the cost of ordering Lunch from Best Audio.", questions.SelectSingleNode("/questions/question/text").InnerText);
-				Assert.NotNull(questions.SelectSingleNode("/questions/question[vendorID='acme']"));
+				Assert.NotNull(questions.SelectSingleNode("/questions/question[vendorID='acme']/item[@nodeID='videoProjector' and @label='Projector']"));
 			}
 		}
 
@@ -70,6 +70,29 @@ namespace SpaceTime.Tests
 				session.processVOP("<orderChanges><cancellations><cancellation><orderID>acme-1</orderID></cancellation></cancellations></orderChanges>");
 				Assert.Equal(2, orders.GetAllConfirmedOrderIds().Length);
 				session.signalExit();
+			}
+		}
+
+		[Fact]
+		public void AMultiOrdersSimpleOrdersComeBackWithTheBackup()
+		{
+			string root = Server.NewInstall();
+			using (Server server = new Server(root, "USE_BACKUP=false", 18411))
+			{
+				server.WaitFor("STM Backend started", 60);
+				server.Session().processVOP("<multiorders><order><eventID>e1</eventID><vendorID>Acme Catering</vendorID><cost>Unknown</cost><roomID>r2</roomID>"
+					+ "<startTime>1200003600</startTime><duration>3600</duration><orderID>acme-m4</orderID><orders><order><service>catering</service><itemCount>10</itemCount>"
+					+ "<itemID>smallBuffetLunchRegular</itemID></order><order><service>catering</service><itemCount>5</itemCount><itemID>continentalRegular</itemID></order></orders></order></multiorders>");
+				Assert.Equal(19500, Model(server).GetNodeById("grass").GetProperty("currentVendorsCost").MoneyValue);	// 6250 + 10 x 1200 + 5 x 250
+				server.Session().signalExit();
+				Assert.True(server.Exited(30));
+			}
+			using (Server server = new Server(root, "", 18413))
+			{
+				server.WaitFor("STM Backend started", 60);
+				Assert.Equal(19500, Model(server).GetNodeById("grass").GetProperty("currentVendorsCost").MoneyValue);
+				Assert.DoesNotContain("Exception", server.Output);
+				server.Session().signalExit();
 			}
 		}
 

@@ -44,27 +44,33 @@ namespace IntegratedDynamicLearning {
 
      public static ArrayPUD parseArrayPUDFromSpaceTimeNode(string propName, SpaceTimeNode stn) {
 	 PropertyValue pv = null;
-	 if (stn.GetProperty(propName) != null) {
-	     pv = stn.GetProperty(propName).GetOriginalValue();
+	 SpaceTimeProperty p = stn.GetProperty(propName);
+	 if (p != null) {
+	     pv = p.GetOriginalValue();
 	     if (pv == null) {
-		 pv = stn.GetProperty(propName).GetValue();
+		 pv = p.GetValue();
 	     }
 	 }
 	 if (pv == null) {
-	     return null;
+	     // the data model keeps the value on the property itself
+	     return p == null ? null : parseArrayPUD(propName, p.StoredDataType, p.StringValue, p.GetUncertaintyData(), p.IntValue, p.MoneyValue);
 	 }
-	 if (pv.StoredDataType == STRING_TYPE) {
-	     if (pv.StringValue == "unknown") {
+	 return parseArrayPUD(propName, pv.StoredDataType, pv.StringValue, pv.UncertaintyData, pv.IntValue, pv.MoneyValue);
+     }
+
+     static ArrayPUD parseArrayPUD(string propName, int storedDataType, string stringValue, UncertaintyDistributionData udd, int intValue, int moneyValue) {
+	 if (storedDataType == STRING_TYPE) {
+	     if (stringValue == "unknown") {
 		 return UnknownPUD.Instance;
-	     } else if (pv.StringValue == "absent") {
+	     } else if (stringValue == "absent") {
 		 return AbsentPUD.Instance;
 	     }
-	 } else if (pv.StoredDataType == UDD_TYPE) {
-	     return parseArrayPUDFromUDD(propName, pv.UncertaintyData);
-	 } else if (pv.StoredDataType == INTEGER_TYPE) {
-	     return ArrayPUD.createDeltaFunction(pv.IntValue);
-	 } else if (pv.StoredDataType == MONEY_TYPE) {
-	     return ArrayPUD.createDeltaFunction(pv.MoneyValue);
+	 } else if (storedDataType == UDD_TYPE) {
+	     return parseArrayPUDFromUDD(propName, udd);
+	 } else if (storedDataType == INTEGER_TYPE) {
+	     return ArrayPUD.createDeltaFunction(intValue);
+	 } else if (storedDataType == MONEY_TYPE) {
+	     return ArrayPUD.createDeltaFunction(moneyValue);
 	 }
 	 return null;
      }

@@ -301,6 +301,8 @@ namespace SpaceTime.DataModel {
 
             _vendorsManager = loader.PopVendorsManager();
             _ordersManager = loader.PopOrdersManager();
+            foreach (long id in _ordersManager.GetAllMultiorderIds())
+                ((SpaceTime.DataModel.VendorOrders.OrdersManagerImpl)_ordersManager).ConvertMultiorder(id);
 
             _vendorOrdersInitialized = true;
         }

@@ -21,6 +21,7 @@ namespace SpaceTimeMain
 				(SpaceTime.DataModel.VendorOrders.VendorsManagerImpl) dAdapt.GetVendorsManager ();
 			repairMulti (dAdapt, isCurrentWorld, parameter);
 			convertToSimple (dAdapt, parameter);
+			System.IO.Directory.CreateDirectory ("../save");
 			dAdapt.SaveBackup ();
 			Environment.Exit (0);
 		}

@@ -282,7 +282,7 @@ namespace SpaceTimeMain
                 {
                     if (vm.GetCost(s, t).ToLower() == "indefinite")
                     {
-                        unknownItems.Add(vm.GetResourceItem(t).Name);
+                        unknownItems.Add(t + "-" + vm.GetResourceItem(t).Name);
                     }
                 }
 

@@ -539,6 +539,12 @@ namespace SpaceTime.DataModel.VendorOrders {
       moOrders.Add(mo);
       _multiorders.Add(newId, mo);
       OrdersDataChanged();
+      if (_ordersDataLoaded)
+        ConvertMultiorder(newId);
+    }
+
+    // Repairs a multi-order and adds its simple orders; one being loaded waits until the adapter has its managers (InitializeVendorOrders).
+    internal void ConvertMultiorder(long newId) {
       try {
         SpaceTimeMain.MultiToSimpleOrder.repairMulti(((SpaceTimeDataAdapterImpl)_dAdapt), false, newId);
         SpaceTimeMain.MultiToSimpleOrder.convertToSimple(((SpaceTimeDataAdapterImpl)_dAdapt), newId);

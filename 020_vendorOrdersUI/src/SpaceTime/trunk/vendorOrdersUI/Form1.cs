@@ -439,7 +439,7 @@ namespace vendorOrdersUI
 						v,
 						backEnd.GetNodeById(oldOrder.RoomId).GetDisplayName(),
 						item,
-						(oldOrder.Count - newOrder.Count),
+						(newOrder.Count - oldOrder.Count),
 						newOrder.Cost,
 						oc.Utility,
 						dt.Month + "/" + dt.Day + "/" + dt.Year,
