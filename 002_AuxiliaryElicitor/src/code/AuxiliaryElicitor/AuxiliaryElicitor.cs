@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Globalization;
 using System.Xml;
 using SpaceTime.DataModel;
 
@@ -124,7 +125,7 @@ namespace SpaceTimeMain
 				modelEntry.roomName = split[0];
 				modelEntry.roomType = split[1];
 				modelEntry.propertyName = split[2];
-				modelEntry.weight = double.Parse(split[3]);
+				modelEntry.weight = double.Parse(split[3], CultureInfo.InvariantCulture);
 				modelEntry.numberObserved = int.Parse(split[4]);
 				modelHash.Add(modelEntry.roomName+"_"+modelEntry.propertyName,model.Count);
 				model.Add(modelEntry);				
@@ -252,7 +253,7 @@ namespace SpaceTimeMain
 						dontAskTheseProps.Add(node.Attributes["id"].Value,1);
 					if (node.Attributes["serviceCategory"] != null && 
 						node.Attributes["serviceCategory"].Value.ToLower() == "service")
-						dontAskTheseProps.Add(node.Attributes["id"].Value,1);
+						dontAskTheseProps[node.Attributes["id"].Value] = 1;
 				}
 			}			
 		}
@@ -310,7 +311,7 @@ namespace SpaceTimeMain
 		}		
 
 		public string toString(){
-			return roomName+","+roomType+","+propertyName+"," +weight+","+numberObserved;
+			return roomName+","+roomType+","+propertyName+"," +weight.ToString(CultureInfo.InvariantCulture)+","+numberObserved;
 		}
 
 		public string toHEFormatString(){
