@@ -135,8 +135,8 @@ namespace DynamicLearning {
 	     an = (Node) an.Ancestors[0];
 	     d1 = (ArrayPUD) an.RawProps[propName];
 	 }
-	 n.RawProps[propName] = null;
-	 updateInheritedPropertyValue(n, propName, d0, d1);
+	 updateIntrinsicPropertyValue(n, propName, d0, null);
+	 updateInheritedPropertyValue(n, propName, null, d1);
      }
 
      public void updateIntrinsicPropertyValue(Node n,
