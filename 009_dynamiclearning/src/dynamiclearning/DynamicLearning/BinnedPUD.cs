@@ -72,14 +72,13 @@ namespace DynamicLearning
         {
             int width = ub - lb + 1;
             int mid = (binWidth + 1) / 2;
-            int binCount = width / binWidth + 1;
+            int binCount = width / binWidth;
             int remain = width % binWidth;
-            int minBinWidth = binWidth - 1;
-            if (remain >= mid)
+            if (remain >= mid || binCount == 0)
             {
-                minBinWidth++;
-                binCount--;
+                binCount++;
             }
+            int minBinWidth = width / binCount;
 
             Console.Error.WriteLine("MID: " + mid);
             Console.Error.WriteLine("WIDTH: " + width);
