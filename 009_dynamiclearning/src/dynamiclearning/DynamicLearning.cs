@@ -66,12 +66,13 @@ namespace DynamicLearning {
 	 }
 	 foreach (RuleList rl in ws.ruleLists.Values) {
 	     foreach (RuleEffect re in rl.rules) {
-		 string prop = re.PropName;
-		 int lower = (int) ws.learnLower[prop];
-		 int upper = (int) ws.learnUpper[prop];
-		 int binCount = (int) ws.learnBinCount[prop];
-		 BinnedPUD pud = BinnedPUD.createFixedCountBins(lower, upper, binCount);
-		 re.Props[prop] = pud;
+		 foreach (string prop in new ArrayList(re.Props.Keys)) {
+		     int lower = (int) ws.learnLower[prop];
+		     int upper = (int) ws.learnUpper[prop];
+		     int binCount = (int) ws.learnBinCount[prop];
+		     BinnedPUD pud = BinnedPUD.createFixedCountBins(lower, upper, binCount);
+		     re.Props[prop] = pud;
+		 }
 	     }
 	 }
 	 foreach (Node root in ws.roots) {

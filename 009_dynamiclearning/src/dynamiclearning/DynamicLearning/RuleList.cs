@@ -19,6 +19,7 @@ namespace DynamicLearning
 
             XmlNodeList defaultUnknownElems = rulesList.doc.SelectNodes(
                 "//p/default[unknown]|//p/default[string(.) = 'unknown']");
+            ArrayList seenRules = new ArrayList();
             foreach (XmlElement defaultUnknownElem in defaultUnknownElems)
             {
                 XmlElement ruleParent= (XmlElement)defaultUnknownElem.ParentNode;
@@ -27,6 +28,11 @@ namespace DynamicLearning
                     ruleParent= (XmlElement)ruleParent.ParentNode;
                 }
                 // OK, WE HAVE A RULE
+                if (seenRules.Contains(ruleParent))
+                {
+                    continue;
+                }
+                seenRules.Add(ruleParent);
                 RuleEffect re = new RuleEffect(ruleParent, defaultUnknownElem);
 
                 string propertyNameToEffect = ruleParent.GetAttribute("type");
@@ -66,10 +72,12 @@ namespace DynamicLearning
         protected ArrayList constraints = new ArrayList();
 
         public XmlElement defElem;
+        XmlElement ruleElem;
 
         public RuleEffect(XmlElement ruleElem, XmlElement defElem)
         {
             ruleName = ruleElem.GetAttribute("id");
+            this.ruleElem = ruleElem;
             propName = defElem.GetAttribute("type");
             this.defElem = defElem;
             foreach (XmlElement wsPel in ruleElem.SelectNodes("p[@type='property']"))
@@ -86,8 +94,12 @@ namespace DynamicLearning
 
         public void initProp(WorldState ws)
         {
-            string propertyNameToEffect = this.PropName;
-            this.initProp(propertyNameToEffect, UnknownPUD.Instance, ws);
+            foreach (XmlElement d in this.ruleElem.SelectNodes(
+                ".//p/default[unknown]|.//p/default[string(.) = 'unknown']"))
+            {
+                string propertyNameToEffect = d.GetAttribute("type");
+                this.initProp(propertyNameToEffect, UnknownPUD.Instance, ws);
+            }
         }
         public override string NodeName
         {
