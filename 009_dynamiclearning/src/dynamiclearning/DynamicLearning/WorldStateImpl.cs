@@ -71,7 +71,7 @@ namespace DynamicLearning
                         for (int i = el.ChildNodes.Count - 1; i >= 0; i--)
                         {
                             XmlNode eel = el.ChildNodes[i];
-                            if (eel.NodeType != XmlNodeType.Attribute)
+                            if (pud is UnknownPUD && eel.NodeType != XmlNodeType.Attribute)
                             {
                                 el.RemoveChild(eel);
                             }
