@@ -72,7 +72,7 @@ namespace ElicitationEngine
                         {
                             if (n.Attributes != null && n.Attributes["obj"] != null && n.Attributes["obj"].Value != "")
                             {
-                                if (!Double.TryParse(n.Attributes["obj"].Value, System.Globalization.NumberStyles.Float, null ,out asScore))
+                                if (!Double.TryParse(n.Attributes["obj"].Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture ,out asScore))
                                 {
                                     asScore = -6.0;
                                 }
