@@ -256,11 +256,11 @@ namespace ElicitationEngine
                 double y2 = lineParams.first * rightX + lineParams.second;       // y = m(50) + b
                 if (y1 > max)
                     max = y1;
-                else if (y1 < min)
+                if (y1 < min)
                     min = y1;
                 if (y2 > max)
                     max = y2;
-                else if (y2 < min)
+                if (y2 < min)
                     min = y2;
 
             }
@@ -468,10 +468,10 @@ namespace ElicitationEngine
                 {
                     arr1.Add(pudArray[i]);
                     arr1.Add(splitVal);
-                    arr1.Add(pudArray[i+2]);
+                    arr1.Add(pudArray[i+2] * (splitVal - pudArray[i]) / (pudArray[i + 1] - pudArray[i]));
                     arr2.Add(splitVal);
                     arr2.Add(pudArray[i+1]);
-                    arr2.Add(pudArray[i + 2]);
+                    arr2.Add(pudArray[i + 2] * (pudArray[i + 1] - splitVal) / (pudArray[i + 1] - pudArray[i]));
                     currLook = 2;
                 }
                 else
