@@ -572,6 +572,8 @@ namespace ElicitationEngine
 			if (reqWeight == "-1")
 			{
 				reqWeight = (string) typeWeights[requestType];
+				if (reqWeight == null)
+					reqWeight = "absent";
 			}
 
 			if (debugOn) writeToDebug("["+xn.Attributes["id"].Value+"] is of type ["+requestType+"] from ["+requester+"]");
@@ -684,7 +686,7 @@ namespace ElicitationEngine
 			
 			ArrayList keys = new ArrayList(prefs.Keys);
 
-			Hashtable roomDefaults = new Hashtable((Hashtable) spaceInfo[roomID]);
+			Hashtable roomDefaults = spaceInfo[roomID] != null ? new Hashtable((Hashtable) spaceInfo[roomID]) : new Hashtable();
 
 			if (reqWeight.IndexOf("unknown") != -1) 
 			{
@@ -1177,7 +1179,7 @@ namespace ElicitationEngine
 					// numbers handled correctly
 					roomValue = getAverageFromPUD(roomValueString, "");
 					string prefWeight = (string) prefWeights[s];
-					if (prefWeight.IndexOf("absent") == -1 && prefWeight.IndexOf("unknown") == -1) 
+					if (prefWeight != null && prefWeight.IndexOf("absent") == -1 && prefWeight.IndexOf("unknown") == -1) 
 					{
 						weight = getAverageFromPUD(prefWeight, "");
 						double val = prefFunc.getVal(roomValue);
@@ -1648,7 +1650,7 @@ namespace ElicitationEngine
 					else
 						prefFunc = new PLFunction().buildAverageFunction( last );
 					
-					int rw = (int) getAverageFromPUD(requestWeight, "");
+					int rw = (requestWeight.IndexOf("absent") == -1 && requestWeight.IndexOf("unknown") == -1) ? (int) getAverageFromPUD(requestWeight, "") : 0;
 					
 					
 					if (lower == upper) 
@@ -1701,7 +1703,7 @@ namespace ElicitationEngine
 						double pr = (double) ot0.first;
 						valTable.Add(new ObjectTuple(pr, prefFunc.getVal(interest2)));
 					}
-					int rw = (int) getAverageFromPUD(requestWeight, "");
+					int rw = (requestWeight.IndexOf("absent") == -1 && requestWeight.IndexOf("unknown") == -1) ? (int) getAverageFromPUD(requestWeight, "") : 0;
 					sumValue = rw*getSimpleStandardDiv(valTable);
 
 				} else {
@@ -1742,7 +1744,7 @@ namespace ElicitationEngine
 						double pr = (double) ot0.first;
 						valTable.Add(new ObjectTuple(pr, prefFunc2.getVal(distValueString)));
 					}
-					int rw = (int) Math.Round(getAverageFromPUD(requestWeight, ""));
+					int rw = (requestWeight.IndexOf("absent") == -1 && requestWeight.IndexOf("unknown") == -1) ? (int) Math.Round(getAverageFromPUD(requestWeight, "")) : 0;
 					double sumValue = rw*getSimpleStandardDiv(valTable);
 					
 					StringGroup sg = new StringGroup();
