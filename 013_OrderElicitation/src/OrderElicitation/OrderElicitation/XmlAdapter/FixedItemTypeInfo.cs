@@ -134,7 +134,7 @@ namespace OrderElicitation.XmlAdapter
 			XmlNodeList preds = itemTypeHierEl.SelectNodes(expr);
 
 			Hashtable ret = getServicePredsForItemType(parentType);
-			foreach(string service in ret.Keys) {
+			foreach(string service in new ArrayList(ret.Keys)) {
 				if(((YesNoMaybeSometimesUnknown) ret[service])
 					==YesNoMaybeSometimesUnknown.Sometimes) 
 				{
