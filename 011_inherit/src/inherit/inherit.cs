@@ -113,7 +113,8 @@ namespace Inherit1C
 						if (propertyNode.Name == "p") {
 							if( tempBool )
 								Console.Write("       (Adding " + propertyNode.Attributes["type"].Value + " to props hashtable)\n");
-							props.Add(propertyNode.Attributes["type"].Value, propertyNode);
+							if (!props.ContainsKey(propertyNode.Attributes["type"].Value))
+								props.Add(propertyNode.Attributes["type"].Value, propertyNode);
 						}
 
 						if (isRoom != "") {

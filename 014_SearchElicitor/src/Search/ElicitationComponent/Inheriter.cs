@@ -107,7 +107,7 @@ namespace SearchElicitor
 					{
 						System.Console.Write("       (Adding " + aNode.Attributes["type"].Value + " to props hashtable)\n");
 					}
-					localProps.Add(aNode.Attributes["type"].Value, aNode);
+					localProps[aNode.Attributes["type"].Value] = aNode;
 				}
 			}
 			System.Xml.XmlNodeList parentProps = parent.SelectNodes("p");
@@ -145,6 +145,7 @@ namespace SearchElicitor
 
 		public static string Inherit(string xmlString)
 		{
+			if (xmlInDoc == null) xmlInDoc = new System.Xml.XmlDocument();
 			xmlInDoc.LoadXml(xmlString);
 			xmlInDoc = Inherit(xmlInDoc);
 			return xmlInDoc.OuterXml;
@@ -152,6 +153,7 @@ namespace SearchElicitor
 
 		public static System.Xml.XmlDocument Inherit(System.Xml.XmlDocument xmlDoc)
 		{
+			parentNodes.Clear();
 			System.Xml.XmlNodeList rootNodeList = xmlDoc.ChildNodes;
 			System.Xml.XmlNode sceneNode = null;
 			foreach (System.Xml.XmlNode aNode in rootNodeList)
@@ -241,6 +243,7 @@ namespace SearchElicitor
 													System.Console.Write("        --> PARENT property: " + aNode4.Name + ", type: " + aNode4.Attributes["type"].Value + "\n");
 												}
 												System.Xml.XmlNode outNode = aNode.InsertBefore(aNode4.CloneNode(true), aNode3);
+												props[aNode4.Attributes["type"].Value] = outNode;
 												System.Xml.XmlAttribute xmlAttribute = xmlDoc.CreateAttribute("inherited");
 												xmlAttribute.Value = "true";
 												outNode.Attributes.SetNamedItem(xmlAttribute);

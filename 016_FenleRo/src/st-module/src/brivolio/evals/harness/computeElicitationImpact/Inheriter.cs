@@ -128,12 +128,14 @@ namespace SpaceTimeMain
 
         public static String Inherit( String xmlString )
         {
+            if ( xmlInDoc == null ) xmlInDoc = new XmlDocument();
             xmlInDoc.LoadXml( xmlString );
             xmlInDoc = Inherit( xmlInDoc );
             return xmlInDoc.OuterXml;
         }
         public static XmlDocument Inherit( XmlDocument xmlDoc )
         {
+            parentNodes.Clear();
             // First we go through the document and grab the "scenario" node
             XmlNodeList rootChildren = xmlDoc.ChildNodes;
             XmlNode exploreNode = null;
