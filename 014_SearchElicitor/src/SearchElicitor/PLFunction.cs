@@ -214,7 +214,7 @@ namespace SearchElicitor
 				oneArr.Add(pudArray[i+2]);
 				i+=3;
 			}
-			if (firstPart == 1 && splitVal > pudArray[i]){
+			if (firstPart == 1 && i < pudArray.Length && splitVal > pudArray[i]){
 				oneArr.Add(pudArray[i]);
 				oneArr.Add(splitVal);
 				oneArr.Add(pudArray[i+2]/((pudArray[i+1]-pudArray[i]+1)/(splitVal-pudArray[i]+1)));
@@ -222,12 +222,12 @@ namespace SearchElicitor
 					i+=3;
 			}
 			firstPart = 2;
-			if (HighVal < pudArray[i+1]){
+			if (i < pudArray.Length && HighVal < pudArray[i+1]){
 				twoArr.Add(splitNext);
 				twoArr.Add(HighVal);
 				twoArr.Add(pudArray[i+2]/((pudArray[i+1]-pudArray[i]+1)/(HighVal-splitNext)));
 			}
-			else {
+			else if (i < pudArray.Length) {
 				twoArr.Add(splitNext);
 				twoArr.Add(pudArray[i+1]);
 				twoArr.Add(pudArray[i+2]/((pudArray[i+1]-pudArray[i]+1)/(pudArray[i+1]-splitNext+1)));
