@@ -539,6 +539,8 @@ namespace SearchElicitor {
             DateTime timeStart = DateTime.Now;
             pList.Add(intv);
             while (true) {
+                toReturn[0] = vH;
+                toReturn[1] = vL;
                 DateTime timeEnd = DateTime.Now;
                 TimeSpan spentTime = timeEnd - timeStart;
                 if (spentTime.TotalSeconds > quTime) {
@@ -669,7 +671,7 @@ namespace SearchElicitor {
             doc.Load(reader);
             reader.Close();
 
-            XmlNodeList dataList = doc.ChildNodes[1].ChildNodes;
+            XmlNodeList dataList = doc.ChildNodes.Count > 1 ? doc.ChildNodes[1].ChildNodes : doc.ChildNodes;
             XmlNode solutionNode = null;
             foreach (XmlNode node in dataList) {
                 if (node.Name == "scenario") {
@@ -712,7 +714,7 @@ namespace SearchElicitor {
                             }
                             string outXML = "";
                             if (attrToDelete != "") {
-                                outXML = node.InnerXml.Replace(attrToDelete, "");
+                                outXML = subNode.OuterXml.Replace(attrToDelete, "");
                             } else {
                                 outXML = subNode.OuterXml;
                             }
@@ -779,6 +781,7 @@ namespace SearchElicitor {
             p.StartInfo.UseShellExecute = false;
             p.StartInfo.RedirectStandardOutput = true;
             p.Start();
+            p.StandardOutput.ReadToEnd();
             p.WaitForExit();
             File.Copy("temp01.stp", "temp02.stp", true);
             StreamReader sre = new StreamReader("temp02.stp");
