@@ -667,7 +667,7 @@ namespace SpaceTime.DataModel {
 		SpaceTimeProperty property = node.GetLocalProperty(i);
 		if("resourceLimit".Equals(property.PropertyType) || "startPref".Equals(property.PropertyType)) {
 		    CertainPlf plf = property.GetCertainPlf();
-		    ((CertainPlfImpl)plf).ShiftX(seconds);
+		    if(plf!=null) ((CertainPlfImpl)plf).ShiftX(seconds);
 		}
 	    }
 
