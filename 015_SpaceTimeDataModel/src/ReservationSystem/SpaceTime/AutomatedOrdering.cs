@@ -18,6 +18,7 @@ namespace SpaceTime
 		private bool allowOrdering;
 		private bool notification;
 		private bool safeToGo;
+		private readonly object syncRoot = new object();
 
 		private System.Timers.Timer timer;
 
@@ -90,6 +91,7 @@ namespace SpaceTime
 		private void ProcessIncoming(Request r)
 		{
 			if (enabled == true)
+			lock (this.syncRoot)
 			{
 				if (safeToGo == true && this.requestQueue.Count == 0)
 				{
@@ -241,6 +243,7 @@ namespace SpaceTime
 			
 			StreamReader sr = new StreamReader(this.webClient.OpenRead(url));
 			String results = sr.ReadToEnd();
+			sr.Close();
 
 			// accept security quote
 			if (vendorID.Equals("security"))
@@ -262,7 +265,7 @@ namespace SpaceTime
 
 			String url = BuildURLfromNVC(urlBase, nvc);
 			
-			this.webClient.OpenRead(url);
+			this.webClient.OpenRead(url).Close();
 		}
 		#endregion
 
@@ -912,6 +915,7 @@ namespace SpaceTime
 		private void TimerElapsed(object o, ElapsedEventArgs e)
 		{
 			// called when timer elapsed
+			lock (this.syncRoot)
 			if (this.requestQueue.Count == 0)	// System safe to adder another request
 				this.safeToGo = true;
 			else
