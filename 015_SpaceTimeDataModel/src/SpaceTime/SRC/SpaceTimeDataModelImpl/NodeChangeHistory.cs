@@ -92,6 +92,8 @@ namespace SpaceTime.DataModel
             changedIds.Remove(nextChange.id);
           } else if (prevChange == ADDED && nextChange.changeType == MODIFIED) {
             changedIds[nextChange.id] = ADDED;
+          } else if (prevChange == MODIFIED && nextChange.changeType == REMOVED) {
+            changedIds[nextChange.id] = REMOVED;
           }
         }
       }
