@@ -370,6 +370,8 @@ namespace SpaceTime.DataModel.VendorOrders {
         if ((id.Equals(order.ExternalId))) {
           _confirmedOrders.Remove(order.Id);
           OrdersDataChanged();
+          UpdateCurrentVendorsCost();
+          ((SpaceTimeDataAdapterImpl)_dAdapt).UpdateCurrentTotalCost();
           return;
         }
       }
