@@ -43,7 +43,7 @@ namespace SpaceTime.DataModel
 			{ 
 				Item item = GetItem (0);
 
-				if (item.High.Equals (item.Low) && item.Uncertainty == 1)
+				if (item.High != null && item.High.Equals (item.Low) && item.Uncertainty == 1)
 				{
 					return true;
 				}
