@@ -124,6 +124,8 @@ namespace SpaceTime.DataModel.VendorOrders
 
 			VendorImpl newVendor = new VendorImpl(id, label, items, costs);
 			AddVendor(newVendor);
+			if (_vendors[id] != (object)newVendor)
+				return null;
 			return id;
 		}
 
