@@ -47,6 +47,8 @@ namespace SpaceTime.DataModel
 
 		public bool isCertain()
 		{
+			if (m__yPuds == null)
+				return true;
 			foreach (UncertaintyDistributionData ud in m__yPuds)
 			{
 				if ( !ud.IsSingular())
