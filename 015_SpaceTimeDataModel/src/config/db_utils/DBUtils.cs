@@ -49,7 +49,7 @@ namespace SpaceTimeMain
 			catch
 			{
 				Console.WriteLine("Error encountered while looking into "+dbName+" for "+fieldName);
-				reader.Close();
+				if (reader != null) reader.Close();
 				return null;
 			}
 		}
@@ -102,7 +102,7 @@ namespace SpaceTimeMain
 				(tmp=reader.ReadLine())!="" && tmp != null
 			)
 			{
-				if (!tmp.ToLower().StartsWith(fieldName.ToLower()))
+				if (tmp.Split(',')[0].ToLower() != fieldName.ToLower())
 				{
 					writer.WriteLine(tmp);
 				}
