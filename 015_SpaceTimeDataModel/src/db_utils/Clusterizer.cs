@@ -38,7 +38,7 @@ namespace SpaceTime.DataModel {
       System.Collections.ArrayList clusters = new System.Collections.ArrayList();
       int countAll = objects.Count;
 
-      for(int i = 0; i < countAll - 1; i++){
+      for(int i = 0; i < countAll; i++){
 	if(objects[i] != null){
 	  ClusterElement e = (ClusterElement)objects[i];
 	  System.Collections.ArrayList cluster = new System.Collections.ArrayList();
