@@ -204,6 +204,10 @@ public class CostsCalculator : ChangeListener, IIdlEntity
       int duration = GetDuration(node);
       
       Event ev = (Event)_events[id];
+      if (ev == null) {
+	ev = new Event();
+	_events.Add(id, ev);
+      }
       
       if (ev.room != null && ev.room.Equals(room)) {
 	// same room
