@@ -17,7 +17,7 @@ namespace SpaceTime.DataModel {
     public static double Distance(FeatureVector v1, FeatureVector v2)
     {
       double d = 0.0;
-      for(int i = 1; i < v1._vector.Length; i++) {
+      for(int i = 0; i < v1._vector.Length; i++) {
 	d = d + (v1._vector[i]-v2._vector[i])*(v1._vector[i]-v2._vector[i]);
       }      
       return System.Math.Sqrt(d);
