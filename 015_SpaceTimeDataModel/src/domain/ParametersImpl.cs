@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 
 namespace SpaceTime.DataModel
 {
@@ -173,36 +174,36 @@ namespace SpaceTime.DataModel
 				try {
 					// Open file for reading and read it
 					SpaceTimeMain.DBUtils db            = new SpaceTimeMain.DBUtils(workingPath);
-					movingPenalty                       = double.Parse(db.getFromStringDB("params","movingPenalty",true)[1]);
+					movingPenalty                       = double.Parse(db.getFromStringDB("params","movingPenalty",true)[1], CultureInfo.InvariantCulture);
 					_weightScaling                      = bool.Parse(db.getFromStringDB("params","weightScaling",false)[1]);
 					debugModeON                         = bool.Parse(db.getFromStringDB("params","debugMode",false)[1]);
 					standAloneModeON                    = bool.Parse(db.getFromStringDB("params","standAloneMode",false)[1]);
 					conditionalAllocations              = bool.Parse(db.getFromStringDB("params","conditionalAllocations",false)[1]);
 					hiddenQuestions                     = bool.Parse(db.getFromStringDB("params","hiddenQuestions",false)[1]);
-					optimizationTime                    = double.Parse(db.getFromStringDB("params","optTime",false)[1]);
+					optimizationTime                    = double.Parse(db.getFromStringDB("params","optTime",false)[1], CultureInfo.InvariantCulture);
 					optimizationSteps                   = int.Parse(db.getFromStringDB("params","optSteps",false)[1]);
-					maxScoreLoss                        = double.Parse(db.getFromStringDB("params","maxScoreLoss",false)[1]);
-					eventLoss                           = double.Parse(db.getFromStringDB("params","eventLoss",false)[1]);
-					minEventImprovement                 = double.Parse(db.getFromStringDB("params","minEventImprovement",false)[1]);
+					maxScoreLoss                        = double.Parse(db.getFromStringDB("params","maxScoreLoss",false)[1], CultureInfo.InvariantCulture);
+					eventLoss                           = double.Parse(db.getFromStringDB("params","eventLoss",false)[1], CultureInfo.InvariantCulture);
+					minEventImprovement                 = double.Parse(db.getFromStringDB("params","minEventImprovement",false)[1], CultureInfo.InvariantCulture);
 					startGranularity                    = int.Parse(db.getFromStringDB("params","startGranularity",false)[1]);
 					durationGranularity                 = int.Parse(db.getFromStringDB("params","durationGranularity",false)[1]);
-					acceptableEventScore                = double.Parse(db.getFromStringDB("params","acceptableEventScore",false)[1]);
-					minHeuristicUtility                 = double.Parse(db.getFromStringDB("params","minHeuristicUtility",false)[1]);
+					acceptableEventScore                = double.Parse(db.getFromStringDB("params","acceptableEventScore",false)[1], CultureInfo.InvariantCulture);
+					minHeuristicUtility                 = double.Parse(db.getFromStringDB("params","minHeuristicUtility",false)[1], CultureInfo.InvariantCulture);
 					numQuestions                        = int.Parse(db.getFromStringDB("params","numQuestions",false)[1]);
 					numAlternativeSchedules             = int.Parse(db.getFromStringDB("params","numAlternativeSchedules",false)[1]);
 					trainMode                           = bool.Parse(db.getFromStringDB("params","trainMode",false)[1]);
 					heuristicElicitor                   = bool.Parse(db.getFromStringDB("params","heuristicElicitor",false)[1]);
 					searchElicitor                      = bool.Parse(db.getFromStringDB("params","searchElicitor",false)[1]);
-					minSearchUtility                    = double.Parse(db.getFromStringDB("params","minSearchUtility",false)[1]);
-					highSearchUtility                   = double.Parse(db.getFromStringDB("params","highSearchUtility",false)[1]);
+					minSearchUtility                    = double.Parse(db.getFromStringDB("params","minSearchUtility",false)[1], CultureInfo.InvariantCulture);
+					highSearchUtility                   = double.Parse(db.getFromStringDB("params","highSearchUtility",false)[1], CultureInfo.InvariantCulture);
 					fastQuestionEvalNum                 = int.Parse(db.getFromStringDB("params","fastQuestionEvalNum",false)[1]);
-					fastImproveTime                     = double.Parse(db.getFromStringDB("params","fastImproveTime",false)[1]);    
-					fastQuestionEvalTime                = double.Parse(db.getFromStringDB("params","fastQuestionEvalTime",false)[1]);
-					fastUtilityRatio                    = double.Parse(db.getFromStringDB("params","fastUtilityRatio",false)[1]);
+					fastImproveTime                     = double.Parse(db.getFromStringDB("params","fastImproveTime",false)[1], CultureInfo.InvariantCulture);    
+					fastQuestionEvalTime                = double.Parse(db.getFromStringDB("params","fastQuestionEvalTime",false)[1], CultureInfo.InvariantCulture);
+					fastUtilityRatio                    = double.Parse(db.getFromStringDB("params","fastUtilityRatio",false)[1], CultureInfo.InvariantCulture);
 					batchQuestionEvalNum                = int.Parse(db.getFromStringDB("params","batchQuestionEvalNum",false)[1]);
-					batchImproveTime                    = double.Parse(db.getFromStringDB("params","batchImproveTime",false)[1]);
-					batchQuestionEvalTime               = double.Parse(db.getFromStringDB("params","batchQuestionEvalTime",false)[1]);
-					batchUtilityRatio                   = double.Parse(db.getFromStringDB("params","batchUtilityRatio",false)[1]);
+					batchImproveTime                    = double.Parse(db.getFromStringDB("params","batchImproveTime",false)[1], CultureInfo.InvariantCulture);
+					batchQuestionEvalTime               = double.Parse(db.getFromStringDB("params","batchQuestionEvalTime",false)[1], CultureInfo.InvariantCulture);
+					batchUtilityRatio                   = double.Parse(db.getFromStringDB("params","batchUtilityRatio",false)[1], CultureInfo.InvariantCulture);
 					auxiliaryElicitor                   = bool.Parse(db.getFromStringDB("params","auxiliaryElicitor",false)[1]);
 					_auxiliaryLearner                   = bool.Parse(db.getFromStringDB("params","auxiliaryLearner",false)[1]);			
 					trainRoomProp                       = bool.Parse(db.getFromStringDB("params","trainRoomProp",false)[1]);
@@ -218,18 +219,18 @@ namespace SpaceTime.DataModel
 					testPrefFunctions                   = bool.Parse(db.getFromStringDB("params","testPrefFunctions",false)[1]);
 					testEventProps                      = bool.Parse(db.getFromStringDB("params","testEventProps",false)[1]); 
 					currentScheduleWeight               = int.Parse(db.getFromStringDB("params","currentScheduleWeight",false)[1]);  
-					partialOptimizeTime                 = double.Parse(db.getFromStringDB("params","partialOptimizeTime",false)[1]);
+					partialOptimizeTime                 = double.Parse(db.getFromStringDB("params","partialOptimizeTime",false)[1], CultureInfo.InvariantCulture);
 					roomPropertySignificances           = buildHashtable(db.getFromStringDB("params","roomPropertySignificances",false));
 					defRules                            = db.getFromStringDB("params","defaultRules",false)[1];    
 					inheritedPriority                   = int.Parse(db.getFromStringDB("params","inheritedPriority",false)[1]);
 					frictionTime                        = int.Parse(db.getFromStringDB("params","frictionTime",false)[1]);
-					maxPrefLoss                         = double.Parse(db.getFromStringDB("params","maxPrefLoss",false)[1]);
-					maxStartLoss                        = double.Parse(db.getFromStringDB("params","maxStartLoss",false)[1]);
-					minUnlockGain                       = double.Parse(db.getFromStringDB("params","minUnlockGain",false)[1]);
-					minEventGain                        = double.Parse(db.getFromStringDB("params","minEventGain",false)[1]);
+					maxPrefLoss                         = double.Parse(db.getFromStringDB("params","maxPrefLoss",false)[1], CultureInfo.InvariantCulture);
+					maxStartLoss                        = double.Parse(db.getFromStringDB("params","maxStartLoss",false)[1], CultureInfo.InvariantCulture);
+					minUnlockGain                       = double.Parse(db.getFromStringDB("params","minUnlockGain",false)[1], CultureInfo.InvariantCulture);
+					minEventGain                        = double.Parse(db.getFromStringDB("params","minEventGain",false)[1], CultureInfo.InvariantCulture);
 					minimScore                          = int.Parse(db.getFromStringDB("params","minScore",false)[1]);
 					_defaultLearner                     = bool.Parse(db.getFromStringDB("params","defaultLearner",false)[1]);
-					_fracAbsentValues                   = double.Parse(db.getFromStringDB("params","fracAbsentValues",false)[1]);
+					_fracAbsentValues                   = double.Parse(db.getFromStringDB("params","fracAbsentValues",false)[1], CultureInfo.InvariantCulture);
 					_vendorOptimizer                    = bool.Parse(db.getFromStringDB("params","vendorOptimizer",false)[1]);
 					_resourceFuncGranularity            = int.Parse(db.getFromStringDB("params","resourceFuncGranularity",false)[1]);
 					_defaultRuleGranularity             = int.Parse(db.getFromStringDB("params","defaultRuleGranularity",false)[1]);
@@ -244,13 +245,13 @@ namespace SpaceTime.DataModel
 					_maxSentenceList                    = int.Parse(db.getFromStringDB("params","maxSentenceList",false)[1]);
 					_serviceTypeElicitor                = bool.Parse(db.getFromStringDB("params","serviceTypeElicitor",false)[1]);
 					_talnoTix							= db.getFromStringDB("params","talnoTix",false)[1];
-					_minExpectedGain                    = double.Parse(db.getFromStringDB("params","minExpectedGain",false)[1]);
+					_minExpectedGain                    = double.Parse(db.getFromStringDB("params","minExpectedGain",false)[1], CultureInfo.InvariantCulture);
 					_numRoomRequests                    = int.Parse(db.getFromStringDB("params","numRoomRequests",false)[1]);
 					_vendorUrl                          = db.getFromStringDB("params","vendorUrl",false)[1];
-					_serviceScore                       = double.Parse(db.getFromStringDB("params","serviceScore",false)[1]);
+					_serviceScore                       = double.Parse(db.getFromStringDB("params","serviceScore",false)[1], CultureInfo.InvariantCulture);
 					_backupFreq                         = int.Parse(db.getFromStringDB("params","backupFreq",false)[1]);
 					_backupDelay                        = int.Parse(db.getFromStringDB("params","backupDelay",false)[1]);
-					_weightInheritedValues              = double.Parse(db.getFromStringDB("params","weightInheritedValues",false)[1]);
+					_weightInheritedValues              = double.Parse(db.getFromStringDB("params","weightInheritedValues",false)[1], CultureInfo.InvariantCulture);
 					_learnedHistoGranularity			= int.Parse(db.getFromStringDB("params","learnedHistoGranularity",false)[1]);
 				} catch {
 					Console.WriteLine("Problem reading parameters file. Using default values.");
