@@ -61,6 +61,7 @@ namespace SpaceTime.DataModel
 					Point p = (Point)o;
 					if (p.x>x) return -1;
 					if (p.x==x) {
+						if (p.value==value) return 0;
 						if(p.value==1) return -1;else return +1;
 					}
 					return 1;            
