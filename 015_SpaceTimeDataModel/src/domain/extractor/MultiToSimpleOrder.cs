@@ -201,7 +201,7 @@ namespace SpaceTimeMain
 
 						possiblyUnknownDuration = true;
 						possiblyKnownStartTime = true;
-						lroom = getEventRoom (dAdapt, sevents.GetAt (whichEvents [0]).ToString ());
+						lroom = numberWhichEvents > 0 ? getEventRoom (dAdapt, sevents.GetAt (whichEvents [0]).ToString ()) : "grass";
 						if (lroom != "grass")
 						{							
 							lstartexpected = getEventStart (dAdapt, sevents.GetAt (whichEvents [0]).ToString ());
@@ -260,7 +260,7 @@ namespace SpaceTimeMain
 					}
 
 				}
-				if (seventName != "" && getEventRoom (dAdapt, seventName) != "grass") 
+				if (seventName != "" && seventName.ToLower () != "unknown" && getEventRoom (dAdapt, seventName) != "grass") 
 				{
 					if (isCurrentWorld)
 					{
@@ -452,7 +452,7 @@ namespace SpaceTimeMain
 
 					for (lb = 0; lb < sorder.Size(); lb++)
 					{
-						if (sorder.GetUnitAt(lb).ItemId != "")
+						if (sorder.GetUnitAt(lb).ItemId != "" && sorder.GetUnitAt(lb).ItemId.ToLower () != "unknown")
 						{
 							for (lb_size = 0; lb_size < vendorIds.Length; lb_size++)
 							{
@@ -648,7 +648,7 @@ namespace SpaceTimeMain
 											{
 												if (vcost > 0 && sorderduration > 0)
 												{
-													sorderitemcount = sorder.GetUnitAt(0).ItemCount = sordercost / vcost * 3600 / sorderduration;
+													sorderitemcount = sorder.GetUnitAt(0).ItemCount = sordercost * 3600 / vcost / sorderduration;
 												}
 
 											}
