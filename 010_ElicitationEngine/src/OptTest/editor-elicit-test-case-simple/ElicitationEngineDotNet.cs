@@ -305,6 +305,7 @@ namespace ElicitationEngine
 				defaults = (ObjectTuple) (requestTypeDefaults[parentType]);
 			} else if (parentType != "request") {
 				Console.WriteLine("THIS CANT BE HAPPENING! "+parentType);
+				defaults = basicRequest;
 			} else {
 				defaults = basicRequest;
 			}

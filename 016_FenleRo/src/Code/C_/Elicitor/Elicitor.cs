@@ -391,6 +391,7 @@ namespace SpaceTimeMain
 			else if (parentType != "request")
 			{
 				Console.WriteLine("THIS CANT BE HAPPENING! " + parentType);
+				daCln = this.basicRequest;
 			}
 			else
 				daCln = this.basicRequest;
@@ -671,12 +672,11 @@ namespace SpaceTimeMain
 			ObjectTuple defaults = new ObjectTuple();
 			if (requestTypeDefaults.ContainsKey(type))
 				defaults = (ObjectTuple)requestTypeDefaults[type];
-			else if (type != "request")
+			else
 			{
-				if (debugOn)
+				if (debugOn && type != "request")
 					writeToDebug("I don't know about request type " + type);
-				else
-					defaults = basicRequest;
+				defaults = basicRequest;
 			}
 
 			string userWeight = (string)userWeights[requester];
