@@ -36,6 +36,8 @@ namespace SpaceTimeMain
 				lineCP = lineCP.Replace("][", ",");
 				lineCP = lineCP.Replace("]","");
 				lineCP = lineCP.Replace("[","");
+				lineCP = lineCP.Trim();
+				if (lineCP == "") continue;
 
 				string [] assnArray = lineCP.Split(',');
 				//The assnArray looks like: [potentialreceiver][prefvalue][roomid][assignment id][name][question type] NOTE: this is different than what was just said above
