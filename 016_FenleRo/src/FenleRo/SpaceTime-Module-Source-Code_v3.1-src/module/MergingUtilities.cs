@@ -185,7 +185,7 @@ namespace SpaceTimeMain
 							}
 						}
 
-						string otherdata = assignment.InnerXml.Replace(duration,"");
+						string otherdata = duration == "" ? assignment.InnerXml : assignment.InnerXml.Replace(duration,"");
 						assignmentList.Add(eventName, otherdata);
 						break;
 					}
@@ -257,7 +257,7 @@ namespace SpaceTimeMain
 								}
 							}
 
-							string otherdata = assignment.InnerXml.Replace(duration,"");
+							string otherdata = duration == "" ? assignment.InnerXml : assignment.InnerXml.Replace(duration,"");
 							assignmentList.Add(eventName, otherdata);
 							break;
 						}
@@ -266,6 +266,7 @@ namespace SpaceTimeMain
 			}
 			catch 
 			{
+				System.Console.WriteLine("Assignment file \"" + assignXML + "\" could not be read completely!");
 			}
 		}
 		private static void doMerge(XmlDocument worldXml, Hashtable assignmentList)
