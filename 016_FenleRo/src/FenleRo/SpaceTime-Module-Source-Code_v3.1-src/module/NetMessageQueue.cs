@@ -441,6 +441,10 @@ namespace SpaceTimeMain
 							{
 								int readCount = _socket.Receive(bodyBytes, bytesRead,
 									Math.Min(2048, bodyLength - bytesRead), SocketFlags.None);
+								if (readCount == 0)
+								{
+									throw new SocketException();
+								}
 								bytesRead += readCount;
 							}
 						}
@@ -480,6 +484,10 @@ namespace SpaceTimeMain
 		public void Dispose()
 		{
 			_exitThread = true;
+			if (_listenerSocket != null)
+			{
+				_listenerSocket.Close();
+			}
 			_thread.Join();
 		}
 	}
