@@ -380,6 +380,7 @@ namespace SpaceTimeMain
 							((XmlAttribute)(affectedNode.Attributes["type"])).Value == "resourceLimit" 
 							&& affectedNode.FirstChild!=null)
 						{
+							gotOne = true;
 							foreach(XmlNode pointNode in affectedNode.FirstChild.ChildNodes)
 							{
 								if (pointNode.Name=="v2")
