@@ -131,13 +131,17 @@ namespace SpaceTimeMain
 					for(int y=x+1; y<allEvents.Count; y++)
 					{
 						STEvent sEvent2 = (STEvent) allEvents[y];
-						if( sEvent1.nodeID == sEvent2.nodeID )
+						if( sEvent1.room == sEvent2.room )
 						{
 							if( sEvent1.startTime >= sEvent2.startTime && sEvent1.startTime < (sEvent2.startTime+sEvent2.duration) )
 							{
 								warningIndices.Add( new ObjectTuple( 5, sEvent1.nodeID + " and " + sEvent2.nodeID ) );
 							}
 							else if( (sEvent1.startTime+sEvent1.duration) > sEvent2.startTime && (sEvent1.startTime+sEvent1.duration) <= (sEvent2.startTime+sEvent2.duration) )
+							{
+								warningIndices.Add( new ObjectTuple( 5, sEvent1.nodeID + " and " + sEvent2.nodeID ) );
+							}
+							else if( sEvent1.startTime < sEvent2.startTime && (sEvent1.startTime+sEvent1.duration) > (sEvent2.startTime+sEvent2.duration) )
 							{
 								warningIndices.Add( new ObjectTuple( 5, sEvent1.nodeID + " and " + sEvent2.nodeID ) );
 							}
