@@ -85,7 +85,7 @@ namespace SpaceTimeMain
 			bool writtenFlag = false;
 			while( ( line = reader.ReadLine() ) != null && line != "" )
 			{
-				if( !line.ToLower().StartsWith( fieldName.ToLower() ) )								//	Not what we're looking for, so reprint.
+				if( line.Split(',')[0].ToLower() != fieldName.ToLower() )								//	Not what we're looking for, so reprint.
 					writer.WriteLine( line );
 				else																				//	Is what we are looking for, so replace.
 				{
