@@ -282,6 +282,8 @@ namespace SpaceTimeMain
             }
             
             map.Add(nameNode, new NodeInfo(start, duration, fidelity, label));
+            fidelity = ""; label = "";
+            start = 0; duration = 0;
           }
         }       
 			}
@@ -356,6 +358,8 @@ namespace SpaceTimeMain
 						}
 
 						map.Add(nameNode, new NodeInfoWbe(start, duration, fidelity, label, nameToLabelMap));
+						fidelity = ""; label = "";
+						start = 0; duration = 0;
 					}
 				}       
 			}
@@ -419,7 +423,7 @@ namespace SpaceTimeMain
 				eMin = secs.Minute;
 
 				startpm = endpm = false;
-				if (sHour > 12)
+				if (sHour >= 12)
 				{
 					sHour -= 12;
 					startpm = true;
@@ -428,7 +432,7 @@ namespace SpaceTimeMain
 				{
 					sHour = 12;
 				}
-				if (eHour > 12)
+				if (eHour >= 12)
 				{
 					eHour -= 12;
 					endpm = true;
@@ -511,7 +515,7 @@ namespace SpaceTimeMain
           roomLabel = room;
         }
 				return label + ", " + date + ", " + starttime + 
-          ", " + duration +                
+          ", " + intToString((int) tSpan.TotalHours) + ":" + intToString(tSpan.Minutes) + ":" + intToString(tSpan.Seconds) +
           ", " + roomLabel;
       }
 
