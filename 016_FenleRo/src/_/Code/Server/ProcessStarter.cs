@@ -17,14 +17,14 @@ namespace SpaceTimeMain
 		static extern bool SetForegroundWindow( IntPtr hWnd );
 
 		[ DllImport( "user32.dll", EntryPoint = "AttachThreadInput" ) ]
-		static extern long AttachThreadInput( long idAttach,long idAttachTo,bool fAttach );
+		static extern bool AttachThreadInput( uint idAttach,uint idAttachTo,bool fAttach );
 
 		[ DllImport( "user32.dll", EntryPoint = "GetForegroundWindow" ) ]
 		static extern IntPtr GetForegroundWindow( );
 
 		[ DllImport( "user32.dll", EntryPoint = "GetWindowThreadProcessId" ) ]
 		// if lpdwProcessId is of type IntPtr then the compile crashes with error BC30491 for VB apps, so it's object
-		static extern long GetWindowThreadProcessId( IntPtr hWnd,object lpdwProcessId );
+		static extern uint GetWindowThreadProcessId( IntPtr hWnd,object lpdwProcessId );
 
 		[ DllImport( "user32.dll", EntryPoint = "IsIconic" ) ]
 		static extern bool IsIconic( IntPtr hWnd );
@@ -114,9 +114,9 @@ namespace SpaceTimeMain
 
 			if ( focusOnWindow != GetForegroundWindow() )
 			{
-				long HostForegroundWindow = GetWindowThreadProcessId( GetForegroundWindow(),null );
+				uint HostForegroundWindow = GetWindowThreadProcessId( GetForegroundWindow(),null );
 
-				long LocalWindowThread = GetWindowThreadProcessId( focusOnWindow,null );
+				uint LocalWindowThread = GetWindowThreadProcessId( focusOnWindow,null );
 
 				if ( HostForegroundWindow != LocalWindowThread )
 				{
