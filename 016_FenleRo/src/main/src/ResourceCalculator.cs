@@ -143,7 +143,9 @@ namespace SpaceTimeMain
                                                 // all roles of this event are added
                                             }
                                         }
-                                        double sumWeight =  dAdapt.GetNodeById(allRequests.GetAt(allReqc).ToString()).GetProperty("requestWeight").IntValue;
+                                        double sumWeight = 0;
+                                        if (dAdapt.GetNodeById(allRequests.GetAt(allReqc).ToString()).GetProperty("requestWeight") != null)
+                                            sumWeight = dAdapt.GetNodeById(allRequests.GetAt(allReqc).ToString()).GetProperty("requestWeight").IntValue;
                                         sumWeight*= dAdapt.GetNodeById(allRequests.GetAt(allReqc).ToString()).GetProperty(SpaceTimeService[SpaceTimeServiceCount]+"Weight").IntValue;
 
                                         if((wSum*wRoleSum) > 0)
@@ -257,6 +259,8 @@ namespace SpaceTimeMain
                 for(int i=1; i<plf.Size()-1;i++)
                 {
                     helpVar = plf.GetX(i);
+                    if (helpVar <= currentItem + 1 || helpVar >= currentItem + maxItem)
+                        continue;
                     val = weight*(plf.GetYatX(helpVar) - preValue);
                     score.Add(helpVar-currentItem);
                     score.Add(val);
