@@ -45,8 +45,8 @@ namespace SpaceTimeMain
 
 			for (int i  = 0; i < v1.Count; i++)
 				{
-					double val1 = double.Parse(v1[i].InnerText);
-					double val2 = double.Parse(v2[i].InnerText);
+					double val1 = double.Parse(v1[i].InnerText, System.Globalization.CultureInfo.InvariantCulture);
+					double val2 = double.Parse(v2[i].InnerText, System.Globalization.CultureInfo.InvariantCulture);
 
 					x.Add(val1);
 					y.Add(val2);
