@@ -221,8 +221,8 @@ namespace SpaceTimeMain
 			double xi2 = this.getVal(x2);
 			double xibar = this.getVal(xbar);
 
-			double firstPart = prob*(Math.Pow(xi1,3)-Math.Pow(xi2,3));
-			double secondPart = 3*(Math.Pow(xi1,2)+ xi1*xi2 + Math.Pow(xi2,2));
+			double firstPart = prob*(Math.Pow(xi1,2)+ xi1*xi2 + Math.Pow(xi2,2));
+			double secondPart = 3;
 
 			return (firstPart/secondPart);
 		}
