@@ -212,7 +212,7 @@ namespace SpaceTimeMain
 		public override int GetHashCode()
 		{
 			// combine the hash codes of both ends
-			return unchecked(first.GetHashCode() * 31 + second.GetHashCode());
+			return unchecked((first == null ? 0 : first.GetHashCode()) * 31 + (second == null ? 0 : second.GetHashCode()));
 		}
 	}
 
