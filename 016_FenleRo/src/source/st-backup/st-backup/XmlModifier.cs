@@ -95,7 +95,7 @@ namespace SpaceTimeMain
 					case "-removeUnusables":{
 						Console.WriteLine("Removing all unusable rooms...");
 						//-------------------
-						string Availability_result = processAvailability(fileContents);
+						string Availability_result = processAvailability(optOutputDocument.OuterXml);
 						optOutputDocument.LoadXml(Availability_result);
 						break;}
 					case "-assignToGrass":{
@@ -144,14 +144,18 @@ namespace SpaceTimeMain
 												foundAssignedValueXmlNode = cur;
 											}
 										}
-										if(double.Parse(foundAssignedValueXmlNode.InnerText) <= -5.0)
+										if(foundAssignedValueXmlNode != null && double.Parse(foundAssignedValueXmlNode.InnerText) <= -5.0)
 										{
 											
 												foundAssignedValueXmlNode.InnerText="-5";
 												if(foundAssignedDurationXmlNode != null)
 													foundAssignedDurationXmlNode.InnerText=DUR.ToString();
 												else
-													curInnerNode.InnerXml = curInnerNode.InnerXml +"<ep type=\"assignedDuration\">"+DUR.ToString()+"</ep>";
+												{
+													XmlDocumentFragment durFrag = optOutputDocument.CreateDocumentFragment();
+													durFrag.InnerXml = "<ep type=\"assignedDuration\">"+DUR.ToString()+"</ep>";
+													curInnerNode.AppendChild(durFrag);
+												}
 												if(foundAssignedStartXmlNode != null)
 													foundAssignedStartXmlNode.InnerText=earliestStartTime.ToString();
 												else
@@ -405,6 +409,7 @@ namespace SpaceTimeMain
 						//create a hashtable whose key is the request name ( search for id= to find this tag )
 						Hashtable answerValues = new Hashtable();
 
+						if(rootChildNodeToInspect != null)
 						foreach(XmlNode curNode in rootChildNodeToInspect)
 						{
 							if(! curNode.NodeType.Equals(XmlNodeType.Comment)){
@@ -994,6 +999,7 @@ namespace SpaceTimeMain
 						{
 							if(innerNode.Name == "p" && ((XmlAttribute)(innerNode.Attributes["type"])).Value == "resourceLimit" && innerNode.FirstChild!=null)
 							{
+								found = true;
 								foreach(XmlNode timeNode in innerNode.FirstChild.ChildNodes)
 								{
 									if(timeNode.Name == "v2")
