@@ -319,12 +319,12 @@ namespace SpaceTimeMain
 		/// <param name="xd">Our XML document to take the information from.</param>
 		private static void handleSingleOrder(XmlDocument xd, SpaceTime.DataModel.SpaceTimeDataAdapterImpl dAdapt)
 		{
-			XmlNodeList ndList = xd.ChildNodes;
+			XmlNodeList ndList = xd.FirstChild.ChildNodes;
 			string url = dAdapt.GetParameters().vendorUrl;
 			foreach (XmlNode xn in ndList)
 			{
 				//they should all just be order blocks
-				XmlNodeList ords = xn.FirstChild.ChildNodes;
+				XmlNodeList ords = xn.ChildNodes;
 				SingleOrderTemplate sto = new SingleOrderTemplate(url);
 				sto = formSingleOrderObject(ords, url);
 				absorbSingleOrder(sto, dAdapt);
@@ -402,7 +402,10 @@ namespace SpaceTimeMain
 				OrderImpl oi = new OrderImpl(sto.EventID, sto.Service, int.Parse(sto.ItemCount), vendID, sto.ItemID, int.Parse(sto.Cost), sto.RoomID, long.Parse(sto.StartTime), int.Parse(sto.Duration), sto.ExternalID, sto.URL);
 				om.AddConfirmedOrder(oi);
 			}
-			catch{}
+			catch (Exception e)
+			{
+				Console.WriteLine("Could not absorb order - " + e.Message);
+			}
 		}
 
 		/// <summary>
@@ -411,10 +414,10 @@ namespace SpaceTimeMain
 		/// <param name="xd">Our XML document to take the information from.</param>
 		private static void handleMultiOrder(XmlDocument xd, SpaceTime.DataModel.SpaceTimeDataAdapterImpl dAdapt)
 		{
-			XmlNodeList ndList = xd.ChildNodes;
+			XmlNodeList ndList = xd.FirstChild.ChildNodes;
 			foreach (XmlNode xn in ndList)
 			{
-				XmlNodeList mOrders = xn.FirstChild.ChildNodes;
+				XmlNodeList mOrders = xn.ChildNodes;
 				MultiOrderTemplate mot = new MultiOrderTemplate(dAdapt.GetParameters().vendorUrl);
 				mot = formMultiOrderObject(mOrders, dAdapt.GetParameters().vendorUrl);
 				absorbMultiOrder(mot, dAdapt);
@@ -502,7 +505,10 @@ namespace SpaceTimeMain
 				}
 				om.AddMultiorder(multi);
 			}
-			catch{}
+			catch (Exception e)
+			{
+				Console.WriteLine("Could not absorb multiorder - " + e.Message);
+			}
 		}
 
 		/// <summary>
