@@ -166,7 +166,7 @@ namespace SpaceTimeMain
                     foreach (XmlNode child2 in curChildren)
                         if (child2.Name == "p")
                             if (child2.Attributes["type"] != null && child2.Attributes["type"].Value.ToLower().Equals("personweight"))
-                                if (child2.InnerText.IndexOf("absent") != -1 && child2.InnerText.IndexOf("unknown") != -1)
+                                if (child2.InnerText.IndexOf("absent") == -1 && child2.InnerText.IndexOf("unknown") == -1)
                                     userWeights.Add(nodeID, getAverageFromPUD(child2.InnerText, child2.InnerXml));
                                 else
                                     userWeights.Add(nodeID, 1.0);
@@ -184,7 +184,7 @@ namespace SpaceTimeMain
                     foreach (XmlNode child2 in curChildren)
                         if (child2.Name == "p")
                             if (child2.Attributes["type"] != null && child2.Attributes["type"].Value.ToLower().Equals("requestweight"))
-                                if (child2.InnerText.IndexOf("absent") != -1 && child2.InnerText.IndexOf("unknown") != -1)
+                                if (child2.InnerText.IndexOf("absent") == -1 && child2.InnerText.IndexOf("unknown") == -1)
                                     eventWeights.Add(nodeID, getAverageFromPUD(child2.InnerText, child2.InnerXml));
                                 else
                                     eventWeights.Add(nodeID, 1.0);
@@ -250,7 +250,7 @@ namespace SpaceTimeMain
                     double personWeight = 1;
                     if ((personWhoRequested != null) && (userWeights[personWhoRequested] != null))
                         personWeight = (double)userWeights[personWhoRequested];
-                    roomWeight += personWeight * (double)eventWeights[objKey];
+                    roomWeight += personWeight * (eventWeights[objKey] != null ? (double)eventWeights[objKey] : 1.0);
                 }
             }
             return (int)roomWeight;
