@@ -89,7 +89,7 @@ namespace SpaceTimeMain
                     // Add the type from the found "p" node to the childProperties Hashtable
                     if ( debugging )
                         Console.Write( "       (Adding " + child2.Attributes[ "type" ].Value + " to props hashtable)\n" );
-                    childProperties.Add( child2.Attributes[ "type" ].Value, child2 );
+                    childProperties[ child2.Attributes[ "type" ].Value ] = child2;
                 }
             }
             // Grab all the "p" nodes from the "parent" XmlNode
@@ -229,6 +229,7 @@ namespace SpaceTimeMain
                                                 if ( debugging )
                                                     Console.Write( "        --> PARENT property: " + parentChild2.Name + ", type: " + parentChild2.Attributes[ "type" ].Value + "\n" );
                                                 XmlNode insertedNode = child.InsertBefore( parentChild2.CloneNode( true ), child2 );
+                                                props[ parentChild2.Attributes[ "type" ].Value ] = insertedNode;
 
                                                 //-- we set the attribute so we know it was inherited as we save the file later on...
                                                 XmlAttribute itemInh = xmlDoc.CreateAttribute( "inherited" );
