@@ -324,6 +324,7 @@ public class STMSession : MarshalByRefObject, EventListener, IIdlEntity {
             Console.WriteLine("Running auxiliary elicitor...");
             new HeuristicQuestionGenerator("../temp/toBeElicitedWorldState.stp", 
                 param.roomPropSignificances);
+            File.Delete("../temp/toBeElicitedWorldState.stp");
         }
         if (param.searchElicit){
             if (param.heuristicElicit || param.auxElicit){
@@ -728,8 +729,16 @@ public class STMSession : MarshalByRefObject, EventListener, IIdlEntity {
                 "../temp/searchElicitorOutput.txt");
         }
         if (param.auxElicit){
+            if (!File.Exists("../temp/toBeElicitedWorldState.stp")){
+                StreamWriter sw = new StreamWriter(
+                    "../temp/toBeElicitedWorldState.stp");
+                sw.WriteLine(worldState);
+                sw.Flush();
+                sw.Close();
+            }
             new HeuristicQuestionGenerator("../temp/toBeElicitedWorldState.stp", 
                 param.roomPropSignificances);
+            File.Delete("../temp/toBeElicitedWorldState.stp");
         }
         ElicitationUtilities.unifyElicitationLists(param.noQuestions, 
             "../temp/searchElicitorOutput.txt", param.debugModeOn);
