@@ -482,7 +482,7 @@ namespace STEGUI
 						}
 						ctr++;
 						System.Windows.Forms.TextBox txt = (System.Windows.Forms.TextBox) pnlControls.Controls[ctr];
-						if(txt.Text != "")
+						if(txt.Text != "" && (lst.SelectedIndex == 0 || lst.SelectedIndex == lst.Items.Count-1))
 							curAns.InnerText = txt.Text;
 						break;
 					case "cost":
