@@ -808,7 +808,7 @@ static unsafe partial class Module
 		else if (*((byte*)ii1 + 16) != 0 || *((byte*)ii2 + 16) != 0)
 			Construct(result);
 		else
-			Construct(result, *(double*)ii1 - *(double*)ii2, *(double*)((byte*)ii1 + 8) - *(double*)((byte*)ii2 + 8), false);
+			Construct(result, *(double*)ii1 - *(double*)((byte*)ii2 + 8), *(double*)((byte*)ii1 + 8) - *(double*)ii2, false);
 		return result;
 	}
 
