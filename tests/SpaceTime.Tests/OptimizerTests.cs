@@ -31,6 +31,7 @@ namespace SpaceTime.Tests
 				Assert.True(Programs.WaitForFile(Path.Combine(server.Root, "ba/Planner Schedule Changes-0000.brf"), 60));
 				Assert.Equal("r1", Programs.ReadXml(Path.Combine(server.Root, "db/worldstate.stp")).SelectSingleNode("//node[@id='e2']/edge[@type='assignTo']/@to").Value);
 				Assert.Contains("r1, Lecture", File.ReadAllText(Path.Combine(server.Root, "Desktop/Schedule Changes/Planner Schedule Changes-0000.txt")));
+				Assert.Contains("EDIT, Lecture, 2008-01-10, 21:20:00, 01:00:00, Room 101", File.ReadAllText(Path.Combine(server.Root, "Desktop/Schedule Changes/Planner Schedule Changes-0000.wbe")));
 				Assert.True(File.Exists(Path.Combine(server.Root, "backup/oldworldstate-0000.stp")));
 				Assert.True(File.Exists(Path.Combine(server.Root, "db/vendors.ord")));
 

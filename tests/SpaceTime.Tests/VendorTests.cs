@@ -69,6 +69,12 @@ namespace SpaceTime.Tests
 
 				session.processVOP("<orderChanges><cancellations><cancellation><orderID>acme-1</orderID></cancellation></cancellations></orderChanges>");
 				Assert.Equal(2, orders.GetAllConfirmedOrderIds().Length);
+				Assert.Equal(16000, Model(server).GetNodeById("grass").GetProperty("currentVendorsCost").MoneyValue);	// 12000 + 4000
+
+				string projector = "<order><eventID>e1</eventID><service>av</service><itemCount>1</itemCount><vendorID>Cheap Screens</vendorID><itemID>videoProjector</itemID>"
+					+ "<cost>4000</cost><roomID>r2</roomID><startTime>1200003600</startTime><duration>3600</duration><orderID>cs-{0}</orderID></order>";
+				session.processVOP("<orders>" + string.Format(projector, 2) + string.Format(projector, 3) + "</orders>");
+				Assert.Equal(4, orders.GetAllConfirmedOrderIds().Length);
 				session.signalExit();
 			}
 		}
