@@ -94,10 +94,10 @@ namespace DynamicLearning
 
         public void initProp(WorldState ws)
         {
-            foreach (XmlElement d in this.ruleElem.SelectNodes(
+            foreach (XmlElement unknownDefault in this.ruleElem.SelectNodes(
                 ".//p/default[unknown]|.//p/default[string(.) = 'unknown']"))
             {
-                string propertyNameToEffect = d.GetAttribute("type");
+                string propertyNameToEffect = unknownDefault.GetAttribute("type");
                 this.initProp(propertyNameToEffect, UnknownPUD.Instance, ws);
             }
         }

@@ -124,7 +124,7 @@ namespace SpaceTime.DataModel.VendorOrders
 
 			VendorImpl newVendor = new VendorImpl(id, label, items, costs);
 			AddVendor(newVendor);
-			if (_vendors[id] != (object)newVendor)
+			if (_vendors[id] != newVendor)
 				return null;
 			return id;
 		}
