@@ -51,6 +51,23 @@ namespace SpaceTime.Tests
 		}
 
 		[Fact]
+		public void AverageFunctionLeavesOutAFunctionWithNoPieces()
+		{
+			ElicitationEngine.PLFunction line = new ElicitationEngine.PLFunction();
+			line.addPoint(0, 0); line.addPoint(4, 4);
+			System.Collections.ArrayList functions = new System.Collections.ArrayList();
+			functions.Add(new ElicitationEngine.ObjectTuple(0.5, line));
+			functions.Add(new ElicitationEngine.ObjectTuple(0.5, new ElicitationEngine.PLFunction()));
+			Assert.Equal(1.0, new ElicitationEngine.PLFunction().buildAverageFunction(functions).getVal(2), 6);
+			SpaceTimeMain.PLFunction serverLine = new SpaceTimeMain.PLFunction();
+			serverLine.addPoint(0, 0); serverLine.addPoint(4, 4);
+			functions.Clear();
+			functions.Add(new SpaceTimeMain.ObjectTuple(0.5, serverLine));
+			functions.Add(new SpaceTimeMain.ObjectTuple(0.5, new SpaceTimeMain.PLFunction()));
+			Assert.Equal(1.0, new SpaceTimeMain.PLFunction().buildAverageFunction(functions).getVal(2), 6);
+		}
+
+		[Fact]
 		public void InheritCopiesOnlyWhatTheChildLacks()
 		{
 			string dir = Programs.NewFolder();
@@ -74,6 +91,21 @@ namespace SpaceTime.Tests
 			doc.Load(Path.Combine(dir, "out.stp"));
 			Assert.Equal("r3", doc.SelectSingleNode("//node[@id='e2']/edge[@type='assignTo']/@to").Value);
 			Assert.Equal(1, doc.SelectNodes("//node[@id='e1']/edge[@type='assignTo']").Count);
+
+			// e1, left out of the assignment, keeps its room in each copy of the merge
+			string onlyE2 = Assignment.Substring(0, Assignment.IndexOf("<node id=\"e1\">")) + Assignment.Substring(Assignment.IndexOf("<node id=\"e2\">"));
+			File.WriteAllText(Path.Combine(dir, "assn.stp"), onlyE2);
+			Programs.Run("mergeWorldstateAndAssignment.exe", "assn.stp " + Path.Combine(Programs.Here, "db/worldstate.stp") + " out.stp", dir, null);
+			typeof(SearchElicitor.StringGroup).Assembly.GetType("SearchElicitor.ElicitationDeterminant").GetMethod("mergeAssignments", BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new object[] { Path.Combine(dir, "assn.stp"), Path.Combine(Programs.Here, "db/worldstate.stp"), Path.Combine(dir, "search.stp") });
+			string server = (string) typeof(SpaceTimeMain.STMSession).Assembly.GetType("SpaceTimeMain.MergingUtilities").GetMethod("mergeAssignments", new Type[] { typeof(string), typeof(string) })
+				.Invoke(null, new object[] { onlyE2, File.ReadAllText(Path.Combine(Programs.Here, "db/worldstate.stp")) });
+			foreach (string merged in new string[] { File.ReadAllText(Path.Combine(dir, "out.stp")), File.ReadAllText(Path.Combine(dir, "search.stp")), server })
+			{
+				doc.LoadXml(merged);
+				Assert.Equal("r2", doc.SelectSingleNode("//node[@id='e1']/edge[@type='assignTo']/@to").Value);
+				Assert.Equal("r3", doc.SelectSingleNode("//node[@id='e2']/edge[@type='assignTo']/@to").Value);
+			}
 		}
 
 		[Fact]

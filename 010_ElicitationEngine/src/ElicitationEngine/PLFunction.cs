@@ -331,7 +331,10 @@ namespace ElicitationEngine
                 PLFunction plf = (PLFunction)tmpOT.second;
 
                 if (plf.pieceList.Count == 0)
+                {
                     Console.WriteLine("Prob:"+(double)tmpOT.first);
+                    continue;
+                }
 
                 Tuple ext = plf.getExtremes();
                 if (ext.first < leftBound)
@@ -355,6 +358,8 @@ namespace ElicitationEngine
                     PLFunction plf = (PLFunction)tmpOT.second;
 
                     double prob = (double)tmpOT.first;
+                    if (plf.pieceList.Count == 0)
+                        continue;
                     summer += (prob*plf.getVal(curX));
                 }
 

@@ -147,6 +147,8 @@ namespace mergeWorldstateAndAssignment
 				{
 					string curNodeID = w.Attributes["id"].Value;
 					string assgnVal = (string) assignmentList[curNodeID];
+					if (assgnVal == null)
+						continue;
                     bool found = false;
 					foreach (XmlNode n in w.ChildNodes)
 					{

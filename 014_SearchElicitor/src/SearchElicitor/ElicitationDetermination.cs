@@ -744,6 +744,9 @@ namespace SearchElicitor {
                 if (node.Name == "node" && node.Attributes["id"] != null) {
                     string ppdID = node.Attributes["id"].Value;//The value of the id attribute
                     string newAssignment = (string)assignmentList[ppdID];
+                    if (newAssignment == null) {
+                        continue;
+                    }
 
                     bool replaced = false;
                     foreach (XmlNode subNode in node.ChildNodes) {

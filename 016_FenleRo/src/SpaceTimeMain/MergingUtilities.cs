@@ -295,6 +295,8 @@ namespace SpaceTimeMain
 					//this is the event id
 					string eventID = node.Attributes["id"].Value;
 					string newAssignment = (string)assignmentList[eventID];
+					if(newAssignment == null)
+						continue;
 					bool fixed2 = false;
 					foreach(System.Xml.XmlNode edge in node.ChildNodes)
 					{

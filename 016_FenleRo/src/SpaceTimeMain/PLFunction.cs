@@ -322,7 +322,10 @@ namespace SpaceTimeMain
 				ObjectTuple curOT  = (ObjectTuple)myObject;
 				PLFunction curFunc = (PLFunction)curOT.second;
 				if(curFunc.pieceList.Count == 0)
+				{
 					Console.WriteLine("Prob:" + (double)curOT.first);
+					continue;
+				}
 				Tuple curExtremes  = curFunc.getExtremes();
 
 				if(curExtremes.first < rangeMinVal)
@@ -340,6 +343,8 @@ namespace SpaceTimeMain
 					ObjectTuple curOT  = (ObjectTuple)myObject;
 					PLFunction curFunc = (PLFunction)curOT.second;
 					double prob        = (double)curOT.first;
+					if(curFunc.pieceList.Count == 0)
+						continue;
 
 					totalY += prob * curFunc.getVal(x);
 				}
