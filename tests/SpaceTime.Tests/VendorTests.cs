@@ -90,6 +90,8 @@ namespace SpaceTime.Tests
 					+ "<startTime>1200003600</startTime><duration>3600</duration><orderID>acme-m4</orderID><orders><order><service>catering</service><itemCount>10</itemCount>"
 					+ "<itemID>smallBuffetLunchRegular</itemID></order><order><service>catering</service><itemCount>5</itemCount><itemID>continentalRegular</itemID></order></orders></order></multiorders>");
 				Assert.Equal(19500, Model(server).GetNodeById("grass").GetProperty("currentVendorsCost").MoneyValue);	// 6250 + 10 x 1200 + 5 x 250
+				OrdersManager orders = Model(server).GetOrdersManager();
+				Assert.Equal(13250, orders.GetMultiorder(orders.GetAllMultiorderIds()[0]).Cost);
 				server.Session().signalExit();
 				Assert.True(server.Exited(30));
 			}

@@ -500,7 +500,7 @@ namespace SpaceTimeMain
 
 					}
 
-					if (sordercost == -1)
+					if (sordercost != -1)
 					{
 						possibleCost = false;
 					}
