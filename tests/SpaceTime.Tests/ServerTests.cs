@@ -74,5 +74,20 @@ namespace SpaceTime.Tests
 				Assert.True(server.Exited(30));
 			}
 		}
+
+		[Fact]
+		public void CheckXmlHoldsEachEventToItsOwnRoomsLimit()
+		{
+			string plf = "<plf><v1>0</v1><v2>1</v2><v1>3600</v1><v2>{0}</v2><v1>7200</v1><v2>{0}</v2><v1>10800</v1><v2>1</v2></plf>";
+			string world = "<scenario><node id=\"r1\"><p type=\"resourceLimit\">" + string.Format(plf, 1) + "</p></node>"
+				+ "<node id=\"r2\"><p type=\"resourceLimit\">" + string.Format(plf, 0) + "</p></node>"
+				+ "<node id=\"e1\"><edge type=\"assignTo\" to=\"r1\"><ep type=\"assignedStart\">3600</ep><ep type=\"assignedDuration\">900</ep></edge></node>"
+				+ "<node id=\"e2\"><edge type=\"assignTo\" to=\"r2\"><ep type=\"assignedStart\">4500</ep><ep type=\"assignedDuration\">900</ep></edge></node></scenario>";
+			System.Collections.ArrayList warnings = (System.Collections.ArrayList) typeof(SpaceTimeMain.STMSession).Assembly.GetType("SpaceTimeMain.CheckXML")
+				.GetMethod("checkXmlFile").Invoke(null, new object[] { world, true });
+			Assert.Single(warnings);
+			Assert.Equal(6, ((SpaceTimeMain.ObjectTuple) warnings[0]).first);
+			Assert.Equal("e2", ((SpaceTimeMain.ObjectTuple) warnings[0]).second);
+		}
 	}
 }

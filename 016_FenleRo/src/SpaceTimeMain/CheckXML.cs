@@ -33,7 +33,7 @@ namespace SpaceTimeMain
 						if( edgeElements[j].Attributes[k].Value == "fixTo" || edgeElements[j].Attributes[k].Value == "assignTo" )
 						{
 							sEvent = new STEvent();
-							sEvent.room = edgeElements[j].Attributes[0].Value;
+							sEvent.room = edgeElements[j].Attributes["to"].Value;
 							break;
 						}
 					}
@@ -92,6 +92,8 @@ namespace SpaceTimeMain
 					{
 						STEvent sEvent = (STEvent) allEvents[e];
 						int warningType = roomNode.Attributes[0].Value == "room" ? 4 : 6;
+						if( warningType == 6 && sEvent.room != roomNode.Attributes[0].Value )
+							continue;
 						if( warningType == 4 && sEvent.startTime < ((Tuple)plfArray[0]).first )
 						{
 							warningIndices.Add( new ObjectTuple( 2, sEvent.nodeID ) );
